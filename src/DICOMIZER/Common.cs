@@ -7,5 +7,4 @@ namespace DICOMIZER
         Send,
         Export
     }
-    public delegate void HexChanged(int TagEnum);
 }

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
-using DICOMViewerDAL.Entities;
 using DICOMViewControlLibrary;
 
 namespace DICOMIZER

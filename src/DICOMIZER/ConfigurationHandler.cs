@@ -201,7 +201,9 @@ namespace DICOMIZER
 				{
 					string exeConfigFileName = Path.Combine(ExePath, ExeWithoutExt);
 					Configuration config1 = ConfigurationManager.OpenExeConfiguration(exeConfigFileName);
-					config1.SaveAs(path);
+					// Full: Mono writes only modified sections otherwise, so the copy would lose the
+					// executable's defaults.
+					config1.SaveAs(path, ConfigurationSaveMode.Full);
 					if(UserLevel)
 					{
 						userConfig = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using IMAPI2.Interop;
 using DataBurning;
 using DICOMCommon;
-using DICOMViewerDAL.Model;
 using DICOMViewerDAL;
 namespace DICOMIZER
 {

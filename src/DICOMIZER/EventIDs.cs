@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using RazDICOMLogger;
 using System.Data.SQLite;
 namespace DICOMIZER
 {

@@ -160,7 +160,7 @@ namespace DICOMIZER
             //UseTLS
             if (config.IsKeyExists("UseTLS"))
                 if (config.GetBooleanValue("UseTLS"))
-                    _DicomSecurity.SetClientSecurity(SecurityType.EchoScp,
+                    _DicomSecurity.SetClientSecurity(SecurityType.STORAGE,
                         config.GetStringValue("TargetAEEdit"),
                         config.GetStringValue("HostEdit"),
                         config.GetIntegerValue("PortEdit").ToString(),
@@ -173,7 +173,7 @@ namespace DICOMIZER
             // of the archive link.
             if (config.IsKeyExists("MWUseTLS"))
                 if (config.GetBooleanValue("MWUseTLS"))
-                    _DicomSecurity.SetClientSecurity(SecurityType.MWlScu,
+                    _DicomSecurity.SetClientSecurity(SecurityType.MWL,
                         config.GetStringValue("MWTargetAEEdit"),
                         config.GetStringValue("MWHostEdit"),
                         config.GetIntegerValue("MWPortEdit").ToString(),

@@ -14,9 +14,18 @@ namespace SOLVINIX.LicenseLib
         {
 
             if (strDriveLetter == "" || strDriveLetter == null) strDriveLetter = "C";
-            System.Management.ManagementObject disk = new System.Management.ManagementObject("win32_logicaldisk.deviceid=\"" + strDriveLetter + ":\"");
-            disk.Get();
-            return disk["VolumeSerialNumber"].ToString();
+            // Without WMI (Mono does not implement it) the serial is unknown; the licence check
+            // still runs and fails without a matching activation code.
+            try
+            {
+                System.Management.ManagementObject disk = new System.Management.ManagementObject("win32_logicaldisk.deviceid=\"" + strDriveLetter + ":\"");
+                disk.Get();
+                return disk["VolumeSerialNumber"].ToString();
+            }
+            catch (Exception)
+            {
+                return "00000000";
+            }
         }
 
         public static string GetMACAddress()

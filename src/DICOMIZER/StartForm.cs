@@ -1,0 +1,208 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using DICOMCommon;
+
+namespace DICOMIZER
+{
+    /// <summary>
+    /// The main window: a start page with the program's entries, and a container that shows one
+    /// wizard page at a time with its caption and Back/Next/Cancel.
+    /// </summary>
+    public partial class StartForm : Form
+    {
+        private Form _CurrentPage = null;
+        private string[] _StartPaths = null;
+
+        public StartForm()
+        {
+            SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
+            InitializeComponent();
+            ShowStartPage();
+        }
+
+        /// <summary>Opens the given files or folders in the viewer once the window is shown.</summary>
+        public StartForm(string[] paths) : this()
+        {
+            _StartPaths = paths;
+        }
+
+        #region Page container
+
+        private IWizardForm CurrentWizard
+        {
+            get { return _CurrentPage as IWizardForm; }
+        }
+
+        private void ShowPage(Form page)
+        {
+            ClosePage();
+            page.TopLevel = false;
+            page.FormBorderStyle = FormBorderStyle.None;
+            page.Dock = DockStyle.Fill;
+            _CurrentPage = page;
+            pnlStart.Visible = false;
+            pnlContainer.Controls.Add(page);
+            pnlNavigation.Visible = true;
+            UpdateCaption();
+            page.Show();
+            page.BringToFront();
+        }
+
+        /// <summary>The page's caption, and whether it shows Cancel, come from the page itself.</summary>
+        private void UpdateCaption()
+        {
+            bool showCancel = true;
+            lblCaption.Text = CurrentWizard != null ? CurrentWizard.GetMainCaption(ref showCancel) : "MODALIZER";
+            btnCancel.Visible = showCancel;
+        }
+
+        /// <summary>Closing the page runs its FormClosed handlers, such as the settings save.</summary>
+        private void ClosePage()
+        {
+            Form page = _CurrentPage;
+            if (page == null)
+                return;
+            _CurrentPage = null;
+            page.Close();
+            pnlContainer.Controls.Remove(page);
+            page.Dispose();
+        }
+
+        private void ShowStartPage()
+        {
+            lblCaption.Text = "MODALIZER";
+            pnlNavigation.Visible = false;
+            btnActivate.Visible = !GlobalObjects.HasLicense;
+            lblLicense.Visible = !GlobalObjects.HasLicense;
+            pnlStart.Visible = true;
+        }
+
+        /// <summary>Closes the current page and returns to the start page.</summary>
+        public void ClearContainer(bool OperationDone)
+        {
+            ClosePage();
+            ShowStartPage();
+        }
+
+        #endregion
+
+        #region Entries used by the pages
+
+        public void HandleDragDrop(Array files)
+        {
+            throw new NotImplementedException("[viewer-history]");
+        }
+
+        public void OpenView(string[] paths, bool fromArchive, bool isRetrieve, ServerInfo server)
+        {
+            throw new NotImplementedException("[viewer-history]");
+        }
+
+        public void OpenConvertForm()
+        {
+            throw new NotImplementedException("[acquire-convert]");
+        }
+
+        public bool CheckTemplate()
+        {
+            throw new NotImplementedException("[acquire-convert]");
+        }
+
+        public void SetMinimized()
+        {
+            throw new NotImplementedException("[acquire-convert]");
+        }
+
+        public void RestoreState(bool failed)
+        {
+            throw new NotImplementedException("[acquire-convert]");
+        }
+
+        public void AfterConvert()
+        {
+            throw new NotImplementedException("[send-commit-mpps]");
+        }
+
+        public void OpenExport(ArchiveItem item)
+        {
+            throw new NotImplementedException("[export-burn]");
+        }
+
+        public void ReturnToActivateStart(bool full)
+        {
+            throw new NotImplementedException("[activation]");
+        }
+
+        #endregion
+
+        #region Buttons Click Methods
+
+        private void btnBack_Click(object sender, EventArgs e)
+        {
+            if (CurrentWizard != null)
+                CurrentWizard.Back();
+        }
+
+        private void btnNext_Click(object sender, EventArgs e)
+        {
+            if (CurrentWizard != null)
+                CurrentWizard.Next();
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            ClearContainer(false);
+        }
+
+        private void btnWorklist_Click(object sender, EventArgs e)
+        {
+            ShowPage(new ModalityWorkListForm(this));
+        }
+
+        private void btnLocalArchive_Click(object sender, EventArgs e)
+        {
+            ShowPage(new LocalArchive("", this));
+        }
+
+        private void btnSettings_Click(object sender, EventArgs e)
+        {
+            ShowPage(new GeneralSettings(this));
+        }
+
+        private void btnActivate_Click(object sender, EventArgs e)
+        {
+            ReturnToActivateStart(false);
+        }
+
+        #endregion
+
+        #region Drag and Drop
+
+        private void StartForm_DragEnter(object sender, DragEventArgs e)
+        {
+            if (e.Data.GetDataPresent(DataFormats.FileDrop))
+                e.Effect = DragDropEffects.Copy;
+            else
+                e.Effect = DragDropEffects.None;
+        }
+
+        private void StartForm_DragDrop(object sender, DragEventArgs e)
+        {
+            HandleDragDrop((Array)e.Data.GetData(DataFormats.FileDrop));
+        }
+
+        #endregion
+
+        private void StartForm_Shown(object sender, EventArgs e)
+        {
+            if (_StartPaths != null)
+                OpenView(_StartPaths, false, false, null);
+        }
+
+        private void StartForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            ClosePage();
+        }
+    }
+}

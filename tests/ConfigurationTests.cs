@@ -1,0 +1,38 @@
+using System.Configuration;
+using DICOMIZER;
+using Xunit;
+
+namespace MODALIZER.Tests
+{
+    public class ConfigurationTests
+    {
+        [Fact]
+        public void StartCopiesTheExeConfigAndKeepsSavedValuesPerLevel()
+        {
+            string error;
+            var config = new ConfigurationHandler(TestSetup.ExePath, out error);
+            Assert.Equal("", error);
+
+            config.IsUserLevel = true;
+            string userFile = config.CurrentConfPath;
+            config.IsUserLevel = false;
+            string sharedFile = config.CurrentConfPath;
+            Assert.True(File.Exists(userFile));
+            Assert.True(File.Exists(sharedFile));
+            Assert.NotEqual(userFile, sharedFile);
+            // Every default of the shipped config reaches the copies.
+            Assert.Equal("11113", config.GetStringValue("MWPortEdit"));
+
+            config.IsUserLevel = true;
+            string marker = Guid.NewGuid().ToString("N");
+            config.ResetOneSettingValue("StationMarker", marker);
+            config.Save();
+
+            var reloaded = new ConfigurationHandler(TestSetup.ExePath, out error);
+            reloaded.IsUserLevel = true;
+            Assert.Equal(marker, reloaded.GetStringValue("StationMarker"));
+            reloaded.IsUserLevel = false;
+            Assert.False(reloaded.IsKeyExists("StationMarker"));
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System.Reflection;
+using DICOMCommon;
+using DICOMIZER;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MODALIZER.Tests
+{
+    /// <summary>Starts the program's shared state the way Program.Main does, in a scratch folder.</summary>
+    public static class TestSetup
+    {
+        static bool _Started;
+
+        public static string ExePath
+        {
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MODALIZER.exe"); }
+        }
+
+        public static void Start()
+        {
+            if (_Started) return;
+            _Started = true;
+            GlobalObjects.OnStart("DALVONEX", "MODALIZER.Tests");
+            string error;
+            Program.config = new ConfigurationHandler(ExePath, out error);
+            Assert.Equal("", error);
+            Program.config.IsUserLevel = true;
+            Program.config.ResetOneSettingValue("LocalStoragePath", Scratch("Archive"));
+        }
+
+        /// <summary>An empty folder under the temp folder.</summary>
+        public static string Scratch(string name)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "MODALIZER.Tests", name);
+            if (Directory.Exists(path)) Directory.Delete(path, true);
+            Directory.CreateDirectory(path);
+            return path;
+        }
+    }
+}
