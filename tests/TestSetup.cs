@@ -22,6 +22,9 @@ namespace MODALIZER.Tests
             if (_Started) return;
             _Started = true;
             GlobalObjects.OnStart("DALVONEX", "MODALIZER.Tests");
+            // Database and logs of the tests stay in the scratch folder.
+            GlobalObjects.DBPath = Path.Combine(Scratch("Data"), "MODALIZER.db");
+            GlobalObjects.PathToLogs = Scratch("Logs");
             string error;
             Program.config = new ConfigurationHandler(ExePath, out error);
             Assert.Equal("", error);
