@@ -131,7 +131,7 @@ namespace DICOMIZER
 
         public void ReturnToActivateStart(bool full)
         {
-            throw new NotImplementedException("[activation]");
+            ShowPage(new ActivationForm(this, full, ShowPage));
         }
 
         #endregion

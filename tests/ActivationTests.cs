@@ -1,0 +1,91 @@
+using System.Windows.Forms;
+using DICOMCommon;
+using DICOMIZER;
+using SOLVINIX.LicenseLib;
+using Xunit;
+
+namespace MODALIZER.Tests
+{
+    /// <summary>
+    /// The activation page and the licence check behind it. No valid activation code exists here,
+    /// so only the refusals can be tried; the licence file the tests write is put back afterwards.
+    /// </summary>
+    public class ActivationTests : IDisposable
+    {
+        static readonly string LicPath = Path.Combine(
+            Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "DALVONEX", "MODALIZER.Lic");
+        readonly byte[] _SavedLic;
+
+        public ActivationTests()
+        {
+            // Each test begins as a new installation, without a licence file.
+            _SavedLic = File.Exists(LicPath) ? File.ReadAllBytes(LicPath) : null;
+            if (_SavedLic != null)
+                File.Delete(LicPath);
+        }
+
+        public void Dispose()
+        {
+            if (_SavedLic != null)
+                File.WriteAllBytes(LicPath, _SavedLic);
+            else if (File.Exists(LicPath))
+                File.Delete(LicPath);
+        }
+
+        [Fact]
+        public void PageGivesRegistrationCodeIntoLicFileAndRefusesWrongCode()
+        {
+            Program._license = new License();
+            GlobalObjects.HasLicense = false;
+            var page = new ActivationForm(null, false, null);
+            page.Show();
+            try
+            {
+                page.Controls["txtSerial"].Text = "MDZ-0042";
+                page.Controls["txtEmail"].Text = "tech@clinic.example";
+                ((Button)page.Controls["btnRegCode"]).PerformClick();
+                string regCode = page.Controls["txtRegCode"].Text;
+                Assert.StartsWith("SN=MDZ-0042,EMAIL=tech@clinic.example,REGCODE=", regCode);
+                Assert.Equal(new[] { regCode }, File.ReadAllLines(LicPath));
+
+                // The refusal is a modal message: read it and close it from a timer of its loop.
+                string message = null;
+                var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f is MessageForm)
+                        {
+                            timer.Stop();
+                            message = f.Controls.Find("lblText", true)[0].Text;
+                            f.Close();
+                            return;
+                        }
+                };
+                timer.Start();
+                page.Controls["txtActivationCode"].Text = "0123456789AB";
+                ((Button)page.Controls["btnActivate"]).PerformClick();
+                timer.Dispose();
+
+                Assert.Equal("The activation code is invalid.", message);
+                Assert.False(GlobalObjects.HasLicense);
+                Assert.Equal(new[] { regCode }, File.ReadAllLines(LicPath));
+            }
+            finally
+            {
+                page.Close();
+            }
+        }
+
+        [Fact]
+        public void EmptyCodeIsRefusedAndTheLicenceStaysUnchecked()
+        {
+            var license = new License();
+            license.EncodeCSV("MDZ-0042", "tech@clinic.example");
+            Assert.Equal(ACTIVATION_ERROR_CODES.INVALID_SERIAL, license.Activate(""));
+            Assert.False(license.Check());
+            // A new start reads the licence file again and still finds no activation.
+            Assert.False(new License().Check());
+        }
+    }
+}
