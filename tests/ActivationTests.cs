@@ -37,7 +37,7 @@ namespace MODALIZER.Tests
         {
             Program._license = new License();
             GlobalObjects.HasLicense = false;
-            var page = new ActivationForm(null, false, null);
+            var page = new ActivationForm(null, false);
             page.Show();
             try
             {

@@ -12,23 +12,15 @@ namespace DICOMIZER
     public partial class ActivationForm : Form, IWizardForm
     {
         private StartForm _parForm = null;
-        private Action<Form> _ShowPage = null;
 
         /// <summary>
-        /// showPage puts a page in the start form's container; full says that the licence was
-        /// just activated as the full version.
+        /// full says that the licence was just activated as the full version.
         /// </summary>
-        public ActivationForm(StartForm parForm, bool full, Action<Form> showPage)
+        public ActivationForm(StartForm parForm, bool full)
         {
             _parForm = parForm;
-            _ShowPage = showPage;
             InitializeComponent();
             lblActivated.Visible = full;
-            // A registration code made earlier was saved in the licence file, so it is shown
-            // again for the activation code that comes back later.
-            txtSerial.Text = Program._license.SerialNo;
-            txtEmail.Text = Program._license.EMailAddress;
-            txtRegCode.Text = Program._license.RegistrationCode;
         }
 
         #region IWizardForm Members
@@ -70,8 +62,8 @@ namespace DICOMIZER
             if (Program._license.Activate(txtActivationCode.Text) == ACTIVATION_ERROR_CODES.ACTIVATED)
             {
                 GlobalObjects.HasLicense = true;
-                if (_ShowPage != null)
-                    _ShowPage(new EndOperationForm("**Activated**", _parForm, false, false, "FULL"));
+                if (_parForm != null)
+                    _parForm.ShowPage(new EndOperationForm("**Activated**", _parForm, false, false, "FULL"));
             }
             else
             {

@@ -34,7 +34,7 @@ namespace DICOMIZER
             get { return _CurrentPage as IWizardForm; }
         }
 
-        private void ShowPage(Form page)
+        internal void ShowPage(Form page)
         {
             ClosePage();
             page.TopLevel = false;
@@ -131,7 +131,7 @@ namespace DICOMIZER
 
         public void ReturnToActivateStart(bool full)
         {
-            ShowPage(new ActivationForm(this, full, ShowPage));
+            ShowPage(new ActivationForm(this, full));
         }
 
         #endregion
