@@ -1,4 +1,6 @@
 using System;
+using System.Runtime.InteropServices;
+using System.Text;
 using rzdcxLib;
 
 namespace DICOMCommon
@@ -10,7 +12,25 @@ namespace DICOMCommon
         /// <summary>"" for a missing element; utf8 decodes ISO_IR 192 text.</summary>
         public static string GetElementValueAsString(DCXOBJ obj, int tag, bool utf8)
         {
-            throw new NotImplementedException("[dicom-files]");
+            DCXELM elm;
+            try
+            {
+                elm = obj.getElementByTag(tag);
+            }
+            catch (COMException)
+            {
+                return "";
+            }
+            switch (elm.VR)
+            {
+                case "LO": case "LT": case "PN": case "SH": case "ST": case "UC": case "UT":
+                    // Text that the character set applies to: the value bytes decoded as UTF-8
+                    // (ISO_IR 192) or as the default repertoire.
+                    Encoding enc = utf8 ? Encoding.UTF8 : Encoding.GetEncoding(28591);
+                    return enc.GetString(elm.RawValue).TrimEnd(' ', '\0');
+                default:
+                    return elm.Value ?? "";
+            }
         }
 
         public static string BuildDateTimeRange(bool exact, DateTime exactDate, bool useFrom, DateTime from, bool useTo, DateTime to, bool dateOnly)
@@ -34,7 +54,22 @@ namespace DICOMCommon
         /// <summary>The files a DICOMDIR references, as paths under folder.</summary>
         public List<string> LoadDICOMDIR(string dicomdir, string folder)
         {
-            throw new NotImplementedException("[dicom-files]");
+            List<string> files = new List<string>();
+            DCXOBJ dir = new DCXOBJClass();
+            dir.openFile(dicomdir);
+            // Directory Record Sequence: each record that references a file names it by the
+            // components of its Referenced File ID.
+            List<DCXOBJClass> records = dir.getElementByTag(0x00041220).Items ?? new List<DCXOBJClass>();
+            foreach (DCXOBJClass record in records)
+            {
+                string fileID = DCXFunctions.GetElementValueAsString(record, 0x00041500, false).Trim();
+                if (fileID == "") continue;
+                List<string> parts = new List<string> { folder };
+                foreach (string part in fileID.Split('\\'))
+                    if (part.Trim() != "") parts.Add(part.Trim());
+                files.Add(Path.Combine(parts.ToArray()));
+            }
+            return files;
         }
     }
 }

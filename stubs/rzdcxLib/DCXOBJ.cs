@@ -131,7 +131,7 @@ namespace rzdcxLib
         }
 
         /// <summary>The value bytes decoded with the given encoding, padding removed.</summary>
-        public string Decode(Encoding enc)
+        internal string Decode(Encoding enc)
         {
             if (_Text != null) return _Text;
             return enc.GetString(_Raw ?? new byte[0]).TrimEnd(' ', '\0');
