@@ -81,6 +81,10 @@ namespace MODALIZER.Tests
             MakeFile(Path.Combine(source, "a", "one"), "2.1", "2.1.1", "2.1.1.1", "CT", "CHEST", "Roe^Jane", false);
             MakeFile(Path.Combine(source, "two"), "2.1", "2.1.2", "2.1.2.1", "MR", "CHEST", "Roe^Jane", false);
             File.WriteAllText(Path.Combine(source, "readme.txt"), "not DICOM");
+            // A DICOM file cut short in its pixel data is skipped too.
+            MakeFile(Path.Combine(source, "cut"), "2.2", "2.2.1", "2.2.1.1", "CT", "CHEST", "Roe^Jane", false);
+            byte[] cut = File.ReadAllBytes(Path.Combine(source, "cut"));
+            File.WriteAllBytes(Path.Combine(source, "cut"), cut.Take(cut.Length - 1).ToArray());
 
             DAL dal = new DAL();
             dal.RebuildFromFiles(null);

@@ -66,12 +66,14 @@ namespace rzdcxLib
             return vrs;
         }
 
-        /// <summary>The tag's VR; group lengths are UL; anything else unknown is UN.</summary>
+        /// <summary>The tag's VR; group lengths are UL, private creators LO; anything else unknown is UN.</summary>
         public static string GetVR(int tag)
         {
             string vr;
             if (_VRs.TryGetValue((uint)tag, out vr)) return vr;
             if ((tag & 0xFFFF) == 0) return "UL";
+            // Private creator elements (gggg,0010-00FF) of odd groups.
+            if ((tag & 0x10000) != 0 && (tag & 0xFFFF) >= 0x10 && (tag & 0xFFFF) <= 0xFF) return "LO";
             return "UN";
         }
 

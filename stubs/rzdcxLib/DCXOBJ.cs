@@ -150,7 +150,10 @@ namespace rzdcxLib
         }
     }
 
-    /// <summary>A data set, read from and written to DICOM Part 10 files or bare data sets.</summary>
+    /// <summary>
+    /// A data set, read from and written to DICOM Part 10 files or bare data sets. The file meta
+    /// group is made by saveFile (group 0002 elements inserted by the caller are added to it).
+    /// </summary>
     public class DCXOBJClass : DCXOBJ
     {
         internal static readonly Encoding Latin1 = Encoding.GetEncoding(28591);
@@ -188,10 +191,12 @@ namespace rzdcxLib
             }
             if (data.Length < 132 || data[128] != 'D' || data[129] != 'I' || data[130] != 'C' || data[131] != 'M')
                 throw new COMException("Not a DICOM Part 10 file: " + path);
+            // The file meta group gives the transfer syntax; the object holds the data set only.
             DCXOBJClass read = new DCXOBJClass();
             DCXReader meta = new DCXReader(data, 132, true);
             meta.ReadMeta(read);
             DCXElementText(read, 0x00020010, out string ts);
+            read = new DCXOBJClass();
             if (ts == "") ts = DCXTransferSyntax.ExplicitLittleEndian;
             DCXReader reader = new DCXReader(data, meta.Position, IsExplicit(ts));
             reader.ReadDataset(read, data.Length, false);
@@ -400,18 +405,26 @@ namespace rzdcxLib
                 _Pos += 4;
             }
 
+            // A UN value is in implicit VR little endian: a known tag gets its dictionary VR back,
+            // and an undefined length UN is a sequence.
+            bool implicitValue = false;
+            if (_Explicit && vr == "UN" && (tag & 0xFFFF) != 0)
+            {
+                string known = DCXDictionary.GetVR(tag);
+                implicitValue = true;
+                if (known != "UN") vr = known;
+                else if (length == Undefined) vr = "SQ";
+            }
+            else if (!_Explicit && vr == "UN" && length == Undefined)
+                vr = "SQ";
             DCXELMClass e = new DCXELMClass(tag);
             e.VR = vr;
+            bool wasExplicit = _Explicit;
+            if (implicitValue && vr == "SQ") _Explicit = false;
             if (length == Undefined)
             {
-                if (vr == "SQ" || vr == "UN")
-                {
-                    // An undefined length UN is a sequence in implicit VR little endian.
-                    bool wasExplicit = _Explicit;
-                    if (vr == "UN") { _Explicit = false; e.VR = "SQ"; }
+                if (vr == "SQ")
                     e.Items = ReadItems(obj, -1);
-                    _Explicit = wasExplicit;
-                }
                 else if (vr == "OB" || vr == "OW")
                 {
                     e.VR = "OB";
@@ -433,6 +446,7 @@ namespace rzdcxLib
                     e.RawValue = raw;
                 }
             }
+            _Explicit = wasExplicit;
             // Group lengths are left out; the writer makes the ones it needs.
             if ((tag & 0xFFFF) != 0) obj.Add(e);
             return true;
