@@ -15,7 +15,14 @@ namespace DICOMCommon
 
         public static string BuildDateTimeRange(bool exact, DateTime exactDate, bool useFrom, DateTime from, bool useTo, DateTime to, bool dateOnly)
         {
-            throw new NotImplementedException("[worklist]");
+            // A DICOM range: "from-to", "from-" or "-to" (open ends), one value when exact, "" for no bound.
+            string format = dateOnly ? "yyyyMMdd" : "yyyyMMddHHmmss";
+            System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
+            if (exact)
+                return exactDate.ToString(format, c);
+            if (!useFrom && !useTo)
+                return "";
+            return (useFrom ? from.ToString(format, c) : "") + "-" + (useTo ? to.ToString(format, c) : "");
         }
 
         public static bool IsFileConvertable(string ext)
