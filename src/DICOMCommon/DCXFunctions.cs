@@ -18,14 +18,28 @@ namespace DICOMCommon
             throw new NotImplementedException("[worklist]");
         }
 
+        /// <summary>ext is the upper-case extension with its dot, e.g. ".JPG".</summary>
         public static bool IsFileConvertable(string ext)
         {
-            throw new NotImplementedException("[acquire-convert]");
+            switch (ext)
+            {
+                case ".JPG": case ".JPEG": case ".BMP": case ".PNG": case ".GIF": case ".TIF": case ".TIFF":
+                case ".PDF":
+                    return true;
+                default:
+                    return IsFileVideo(ext);
+            }
         }
 
         public static bool IsFileVideo(string ext)
         {
-            throw new NotImplementedException("[acquire-convert]");
+            switch (ext)
+            {
+                case ".MPG": case ".MPEG": case ".MP4": case ".M4V": case ".AVI":
+                    return true;
+                default:
+                    return false;
+            }
         }
     }
 
