@@ -99,28 +99,83 @@ namespace DICOMIZER
             throw new NotImplementedException("[viewer-history]");
         }
 
+        /// <summary>
+        /// Starts the current procedure and shows the convert page, which runs the acquisition. A
+        /// failure to start the procedure is shown, and the current page stays.
+        /// </summary>
         public void OpenConvertForm()
         {
-            throw new NotImplementedException("[acquire-convert]");
+            try
+            {
+                GlobalObjects.CurrentProcedure.MyState = ProcedureState.Started;
+            }
+            catch (Exception ex)
+            {
+                MessageForm mf = new MessageForm(ex.Message, MessageType.Error, MessageButtons.OK, "");
+                mf.ShowDialog();
+                return;
+            }
+            ShowPage(new ConvertForm(this));
         }
 
+        /// <summary>
+        /// With templates on, every configured template file must exist and be a DICOM file;
+        /// otherwise this says so and returns false.
+        /// </summary>
         public bool CheckTemplate()
         {
-            throw new NotImplementedException("[acquire-convert]");
+            if (!Program.config.GetBooleanValue("UseTemplate"))
+                return true;
+            foreach (string key in new string[] { "TemplatePath", "ImageTemplatePath", "PDFTemplatePath", "VideoTemplatePath" })
+            {
+                string path = Program.config.GetStringValue(key);
+                if (path == "")
+                    continue;
+                string problem = "";
+                if (!System.IO.File.Exists(path))
+                    problem = "Template file " + path + " does not exist!";
+                else
+                {
+                    try
+                    {
+                        new rzdcxLib.DCXOBJClass().openFile(path);
+                    }
+                    catch (Exception)
+                    {
+                        problem = "Template file " + path + " is not a DICOM file!";
+                    }
+                }
+                if (problem != "")
+                {
+                    MessageForm mf = new MessageForm(problem + "\r\nPlease check the template settings.", MessageType.Error, MessageButtons.OK, "");
+                    mf.ShowDialog();
+                    return false;
+                }
+            }
+            return true;
         }
 
+        private FormWindowState _StateBeforeAcquisition = FormWindowState.Normal;
+
+        /// <summary>Gets the main window out of the acquisition program's way.</summary>
         public void SetMinimized()
         {
-            throw new NotImplementedException("[acquire-convert]");
+            if (WindowState != FormWindowState.Minimized)
+                _StateBeforeAcquisition = WindowState;
+            WindowState = FormWindowState.Minimized;
         }
 
+        /// <summary>Brings the main window back after the acquisition, whether it failed or not.</summary>
         public void RestoreState(bool failed)
         {
-            throw new NotImplementedException("[acquire-convert]");
+            WindowState = _StateBeforeAcquisition;
+            Activate();
         }
 
         public void AfterConvert()
         {
+            if (!Program.config.GetBooleanValue("SendToPACS"))
+                return;
             throw new NotImplementedException("[send-commit-mpps]");
         }
 
