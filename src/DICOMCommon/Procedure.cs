@@ -62,17 +62,20 @@ namespace DICOMCommon
             _Unicode = unicode;
         }
 
+        private PerformedProcedureStep _MPPS = new PerformedProcedureStep();
+
         /// <summary>
         /// Started when acquisition begins (and again after a cancel), Finished when the procedure
-        /// is completed. A failure to report the change throws, and the state is left unchanged.
+        /// is completed. With automatic MPPS the change is reported to the worklist server; a
+        /// failure to report it is logged and shown, and the state still changes.
         /// </summary>
         public ProcedureState MyState
         {
             get { return _State; }
             set
             {
-                // [send-commit-mpps]: when _AutomaticMPPS is on, the change is reported here over
-                // _Connection/_Security (N-CREATE on Started, N-SET on Finished), before it is kept.
+                if (_AutomaticMPPS)
+                    _MPPS.Report(value, _Info, _Connection, _Security, _Unicode);
                 _State = value;
             }
         }

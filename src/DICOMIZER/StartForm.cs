@@ -172,11 +172,77 @@ namespace DICOMIZER
             Activate();
         }
 
+        /// <summary>
+        /// With "send to remote archive" on, sends the new study to the storage server and marks it
+        /// Stored_Remotely; with "storage commit" on, asks the server to commit it and marks it
+        /// Committed when every instance is. Each outcome is logged; a failure is shown, and the
+        /// study keeps the status it reached.
+        /// </summary>
         public void AfterConvert()
         {
             if (!Program.config.GetBooleanValue("SendToPACS"))
                 return;
-            throw new NotImplementedException("[send-commit-mpps]");
+            ProcedureInfo info = GlobalObjects.CurrentProcedure.GetProcedureInfo();
+            string localAE = Program.config.GetStringValue("LocalAEEdit");
+            string targetAE = Program.config.GetStringValue("TargetAEEdit");
+            string host = Program.config.GetStringValue("HostEdit");
+            ushort port = Program.config.GetUshortValue("PortEdit");
+            int timeout = Program.config.GetIntegerValue("StorageTimeout");
+            bool useTLS = Program.config.GetBooleanValue("UseTLS");
+            string study = "Study " + info.StudyInstanceUID + " of patient " + info.PatientInfo.Patient_ID;
+            string step = "sent to";
+            string logFile = "LastSendToPACS.log";
+            string error = "";
+            Cursor = Cursors.WaitCursor;
+            try
+            {
+                var sent = StudySender.Send(logFile, info.OutputPath, localAE, targetAE, host, port, timeout, useTLS, Program._DicomSecurity, SecurityType.STORAGE);
+                if (sent.NotStored.Count > 0)
+                {
+                    error = study + " was not stored on " + targetAE + ":\r\n" + string.Join("\r\n", sent.NotStored);
+                    Logger.Information(error, EventIDs.StudyNotStored);
+                }
+                else
+                {
+                    if (GlobalObjects.DataBaseAvailable)
+                        new DAL().UpdateStatus(info.PatientInfo.Patient_ID, info.StudyInstanceUID, StudyStatus.Stored_Remotely);
+                    Logger.Information(study + " stored on " + targetAE + " (" + sent.Stored.Count + " instances)", EventIDs.StudyStored);
+                    if (Program.config.GetBooleanValue("Commit"))
+                    {
+                        step = "committed by";
+                        logFile = "LastCommit.log";
+                        var commit = StudySender.Commit(logFile, sent.Stored, localAE, targetAE, host, port, Program.config.GetIntegerValue("StorageLocalPort"),
+                            timeout, useTLS, Program._DicomSecurity, SecurityType.STORAGE);
+                        // An instance the report leaves out is not committed either.
+                        var notCommitted = sent.Stored.Where(i => !commit.Committed.Any(c => c.SOPInstanceUID == i.SOPInstanceUID))
+                            .Select(i => i.SOPInstanceUID + ": " + commit.Failed.Where(f => f.SOPInstanceUID == i.SOPInstanceUID)
+                                .Select(f => rzdcxLib.NetCommand.StatusText(f.FailureReason)).DefaultIfEmpty("not reported").First()).ToList();
+                        if (notCommitted.Count == 0)
+                        {
+                            if (GlobalObjects.DataBaseAvailable)
+                                new DAL().UpdateStatus(info.PatientInfo.Patient_ID, info.StudyInstanceUID, StudyStatus.Committed);
+                            Logger.Information(study + " committed by " + targetAE, EventIDs.StudyCommited);
+                        }
+                        else
+                        {
+                            error = study + " was not committed by " + targetAE + " (" + notCommitted.Count + " of " + sent.Stored.Count + " instances):\r\n"
+                                + string.Join("\r\n", notCommitted);
+                            Logger.Information(error, EventIDs.StudyNotCommited);
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                error = study + " could not be " + step + " " + targetAE + ":\r\n" + ex.Message;
+                Logger.Information(error, EventIDs.SendToPACSError);
+            }
+            Cursor = Cursors.Default;
+            if (error != "")
+            {
+                MessageForm mf = new MessageForm(error, MessageType.Error, MessageButtons.OK, logFile);
+                mf.ShowDialog();
+            }
         }
 
         public void OpenExport(ArchiveItem item)
