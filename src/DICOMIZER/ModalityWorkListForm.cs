@@ -511,9 +511,9 @@ namespace DICOMIZER
             if (_AdvancedExpanded)
             {
                 lblAdvancedCaption.Image = Resources.Collapse;
-                // 250 matches the designer height, which is enough for the options panel placed at
-                // 39 with a height of 210.
-                pnlAdvanced.Height = 250;
+                // Down to the options panel's bottom (39 + 210 = 249 in designer units; more where
+                // the form is scaled to a larger font, as under Mono).
+                pnlAdvanced.Height = pnlAdvOptions.Bottom + 1;
             }
             else
             {
@@ -575,6 +575,8 @@ namespace DICOMIZER
             // An index of -1 empties the modality choice, so an unfiltered modality is sent on the
             // next search.
             comboBoxModality.SelectedIndex = -1;
+            // A typed modality stays in the box under Mono when no item was selected.
+            comboBoxModality.Text = "";
             checkDateFrom.Checked = false;
             checkDateTo.Checked = false;
             dateStartDate.Value = System.DateTime.Now;
