@@ -131,7 +131,8 @@ namespace DICOMCommon
             {
                 X509Store s = new X509Store(StoreName.My, store);
                 s.Open(OpenFlags.ReadOnly);
-                certificates = s.Certificates;
+                // A copy: Mono empties the store's own collection on Close.
+                certificates = new X509Certificate2Collection(s.Certificates);
                 s.Close();
             }
             catch (Exception ex)
