@@ -38,12 +38,24 @@ namespace DICOMViewerDAL
 
         public void AddItem(HistoryItem item)
         {
-            throw new NotImplementedException("[archive-db]");
+            Items.Add(item);
         }
 
+        /// <summary>
+        /// Today is the same calendar day as now; the other periods take OpenDate's day between
+        /// the days of from and to, both included; All takes every set.
+        /// </summary>
         public bool SuitForPeriod(HistoryPeriod period, DateTime from, DateTime to)
         {
-            throw new NotImplementedException("[archive-db]");
+            switch (period)
+            {
+                case HistoryPeriod.Today:
+                    return OpenDate.Date == DateTime.Today;
+                case HistoryPeriod.All:
+                    return true;
+                default:
+                    return OpenDate.Date >= from.Date && OpenDate.Date <= to.Date;
+            }
         }
     }
 
