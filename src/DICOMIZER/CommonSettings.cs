@@ -9,11 +9,7 @@ namespace DICOMIZER
     {
         CommittedSuccessfully,
         StoredSuccessfully,
-        /// <summary>
-        /// Always is set to 3, leaving 2 unused, so its value differs from DeleteIfMode.Always,
-        /// which is 2.
-        /// </summary>
-        Always = 3,
+        Always = 2,
     }
     public enum DeleteAfterModes
     {

@@ -690,10 +690,10 @@ namespace DICOMIZER
 
             if (mode == DeleteAfterMode.Never) return;
 
-            DeleteIfMode deleteIfMode = DeleteIfMode.Stored;
+            DeleteIfModes deleteIfMode = DeleteIfModes.StoredSuccessfully;
 
             if (Program.config.IsKeyExists("DeleteIf"))
-                deleteIfMode = (DeleteIfMode)Program.config.GetIntegerValue("DeleteIf");
+                deleteIfMode = (DeleteIfModes)Program.config.GetIntegerValue("DeleteIf");
 
             BindingList<ArchiveItem> allRows = GetAllStudies();
 
@@ -721,15 +721,15 @@ namespace DICOMIZER
                     bool actByStatus = false;
                     switch (deleteIfMode)
                     {
-                        case DeleteIfMode.Always:
+                        case DeleteIfModes.Always:
                             actByStatus = true;
                             break;
-                        case DeleteIfMode.Commited:
+                        case DeleteIfModes.CommittedSuccessfully:
                             // Status is compared as the enum's name, because GetAllStudies
                             // converts the stored integer to its name.
                             actByStatus = ai.Status == StudyStatus.Committed.ToString();
                             break;
-                        case DeleteIfMode.Stored:
+                        case DeleteIfModes.StoredSuccessfully:
                             actByStatus = ai.Status == StudyStatus.Stored_Remotely.ToString();
                             break;
                         default:
