@@ -18,7 +18,10 @@ namespace DICOMIZER
 
         public DAL()
         {
-            _SQLDataBase = new SQLiteDBService(GlobalObjects.DBPath);
+            // Once the start-up found the database unavailable, pages still open: the DAL has no
+            // service, and GetAllStudies gives an empty list.
+            if (GlobalObjects.DataBaseAvailable)
+                _SQLDataBase = new SQLiteDBService(GlobalObjects.DBPath);
         }
 
         #region History Insert Functions
@@ -172,7 +175,7 @@ namespace DICOMIZER
         public BindingList<ArchiveItem> GetAllStudies()
         {
             BindingList<ArchiveItem> allRows = new BindingList<ArchiveItem>();
-            DataTable dt = _SQLDataBase.GetTable("STUDIES", "SELECT * FROM STUDIES ORDER BY StudyDate DESC");
+            DataTable dt = _SQLDataBase?.GetTable("STUDIES", "SELECT * FROM STUDIES ORDER BY StudyDate DESC");
             if (dt != null && dt.Rows.Count > 0)
             {
                 ArchiveItem newStudy;
