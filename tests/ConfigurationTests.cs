@@ -9,6 +9,9 @@ namespace MODALIZER.Tests
         [Fact]
         public void StartCopiesTheExeConfigAndKeepsSavedValuesPerLevel()
         {
+            // A first start: the user file (under the test run's own XDG_CONFIG_HOME) is made anew.
+            string userCopy = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "DALVONEX", "MODALIZER.exe.config");
+            File.Delete(userCopy);
             string error;
             var config = new ConfigurationHandler(TestSetup.ExePath, out error);
             Assert.Equal("", error);
@@ -20,10 +23,10 @@ namespace MODALIZER.Tests
             Assert.True(File.Exists(userFile));
             Assert.True(File.Exists(sharedFile));
             Assert.NotEqual(userFile, sharedFile);
-            // Every default of the shipped config reaches the copies.
-            Assert.Equal("11113", config.GetStringValue("MWPortEdit"));
 
             config.IsUserLevel = true;
+            // Every default of the shipped config reaches the copy.
+            Assert.Equal("11113", config.GetStringValue("MWPortEdit"));
             string marker = Guid.NewGuid().ToString("N");
             config.ResetOneSettingValue("StationMarker", marker);
             config.Save();
