@@ -34,7 +34,7 @@ namespace DICOMIZER
             get { return _CurrentPage as IWizardForm; }
         }
 
-        private void ShowPage(Form page)
+        internal void ShowPage(Form page)
         {
             ClosePage();
             page.TopLevel = false;
@@ -45,6 +45,9 @@ namespace DICOMIZER
             pnlContainer.Controls.Add(page);
             pnlNavigation.Visible = true;
             UpdateCaption();
+            // Sized before Show, so the page's Shown handlers (e.g. the archive's paging) see the
+            // container's size.
+            page.Size = pnlContainer.ClientSize;
             page.Show();
             page.BringToFront();
         }
@@ -131,7 +134,7 @@ namespace DICOMIZER
 
         public void ReturnToActivateStart(bool full)
         {
-            throw new NotImplementedException("[activation]");
+            ShowPage(new ActivationForm(this, full));
         }
 
         #endregion
