@@ -409,7 +409,8 @@ namespace rzdcxLib
             {
                 Close();
                 SocketException se = ex.InnerException as SocketException;
-                if (se != null && se.SocketErrorCode == SocketError.TimedOut)
+                // Mono reports a read timeout as WouldBlock.
+                if (se != null && (se.SocketErrorCode == SocketError.TimedOut || se.SocketErrorCode == SocketError.WouldBlock))
                     throw Fail("No answer from the peer within " + Timeout + " s");
                 throw Fail("Connection lost: " + ex.Message);
             }
