@@ -116,8 +116,10 @@ namespace DICOMIZER
             }
             else
             {
+                // Mono (6.6 on) no longer hands a bare folder to the desktop's opener, so the
+                // opener is named: xdg-open there, Explorer on Windows.
                 if (Directory.Exists(DirFolder))
-                    Process.Start(DirFolder);
+                    Process.Start(Environment.OSVersion.Platform == PlatformID.Unix ? "xdg-open" : "explorer.exe", "\"" + DirFolder + "\"");
                 else MessageBox.Show("Folder '" + DirFolder + "' doesn't exists");
             }
         }
@@ -244,13 +246,12 @@ namespace DICOMIZER
                 else
                 {
                     // starts burning the files
-                    btnBurn.Enabled = false;
                     btnDone.Enabled = false;
                     statusProgressBar.Visible = true;
                     statusProgressBar.Value = 0;
                     // Autorun.inf is written into the output folder before burning starts so that
                     // it is included on the disc. Any existing file of that name is overwritten.
-                    if (_IsDICOMDIR && Program.config.GetBooleanValue("CopyApplication"))
+                    if (_IsDICOMDIR && Program.config.GetBooleanValue("CopyViewer"))
                     {
                         using (StreamWriter w = new StreamWriter(DirFolder + System.IO.Path.DirectorySeparatorChar + "Autorun.inf"))
                         {

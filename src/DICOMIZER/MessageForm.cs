@@ -37,7 +37,7 @@ namespace DICOMIZER
             }
             btnOK.Visible = buttons == MessageButtons.OK || buttons == MessageButtons.OKCancel;
             btnYes.Visible = buttons == MessageButtons.YesNo || buttons == MessageButtons.YesNoCancel;
-            btnNo.Visible = btnYes.Visible;
+            btnNo.Visible = buttons == MessageButtons.YesNo || buttons == MessageButtons.YesNoCancel;
             btnCancel.Visible = buttons == MessageButtons.YesNoCancel || buttons == MessageButtons.OKCancel;
             lnkLog.Visible = _LogFile != "";
         }

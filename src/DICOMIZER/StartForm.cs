@@ -126,7 +126,26 @@ namespace DICOMIZER
 
         public void OpenExport(ArchiveItem item)
         {
-            throw new NotImplementedException("[export-burn]");
+            MessageForm choice = new MessageForm("Study of " + item.Patient_Name + " (" + item.Patient_ID + ")\r\n\r\n" +
+                "Yes: export it to a DICOMDIR folder (to burn it to disc)\r\nNo: send it to the storage server",
+                MessageType.Information, MessageButtons.YesNoCancel);
+            choice.ShowDialog(this);
+            if (choice.Action != MessageAction.Yes && choice.Action != MessageAction.No)
+                return;
+            ItemAction action = choice.Action == MessageAction.Yes ? ItemAction.Export : ItemAction.Send;
+            if (action == ItemAction.Send)
+                throw new NotImplementedException("[send-commit-mpps]");
+
+            using (FolderBrowserDialog dlg = new FolderBrowserDialog())
+            {
+                dlg.Description = "Folder to export the study to";
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                    return;
+                Cursor = Cursors.WaitCursor;
+                string errors = DICOMDIRExport.ExportStudy(item.Study_Instance_UID, dlg.SelectedPath);
+                Cursor = Cursors.Default;
+                ShowPage(new EndOperationForm(dlg.SelectedPath, this, true, false, errors));
+            }
         }
 
         public void ReturnToActivateStart(bool full)
