@@ -91,12 +91,20 @@ namespace DICOMIZER
 
         public void HandleDragDrop(Array files)
         {
-            throw new NotImplementedException("[viewer-history]");
+            if (files == null || files.Length == 0)
+                return;
+            string[] paths = new string[files.Length];
+            files.CopyTo(paths, 0);
+            OpenView(paths, false, false, null);
         }
 
         public void OpenView(string[] paths, bool fromArchive, bool isRetrieve, ServerInfo server)
         {
-            throw new NotImplementedException("[viewer-history]");
+            // The viewer opens beside the current page; the history is left out when the
+            // database is unavailable.
+            DICOMViewControlLibrary.DICOMViewerForm viewer = new DICOMViewControlLibrary.DICOMViewerForm(Program._HistoryHandler);
+            viewer.Show(this);
+            viewer.OpenPaths(paths);
         }
 
         public void OpenConvertForm()
