@@ -39,7 +39,7 @@ namespace DICOMCommon
         {
             string exeDir = Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory);
             ViewerOnly = File.Exists(Path.Combine(exeDir, "DICOMDIR"))
-                && Path.GetFullPath(path).StartsWith(exeDir, StringComparison.OrdinalIgnoreCase);
+                && (Path.GetFullPath(path) + Path.DirectorySeparatorChar).StartsWith(exeDir, StringComparison.OrdinalIgnoreCase);
             return ViewerOnly;
         }
 

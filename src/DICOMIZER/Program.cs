@@ -87,8 +87,9 @@ namespace DICOMIZER
 
                 // InitialCheckings runs in parallel with the UI, so _HistoryHandler,
                 // CompactFailMessage and DataBaseAvailable may still be unset when StartForm first
-                // reads them.
-                Task.Factory.StartNewBackgroud(new Action(() => InitialCheckings()));
+                // reads them; a start with a path waits for it, as its viewer records the opening
+                // in the history.
+                Task initialCheckings = Task.Factory.StartNewBackgroud(new Action(() => InitialCheckings()));
                 // TLS setup reads config, so it must follow the successful ConfigurationHandler
                 // creation; a missing or false UseTLS key leaves the link without TLS.
                 LoadCertificates();
@@ -104,7 +105,10 @@ namespace DICOMIZER
                         // A licensed start with a path that is neither an existing file nor a
                         // folder runs no form at all, and the program goes straight to shutdown.
                         if (File.Exists(sCDPath) || Directory.Exists(sCDPath))
+                        {
+                            Task.WaitAny(initialCheckings);
                             Application.Run(new StartForm(new string[] { sCDPath }));
+                        }
                     }
                     else
                         Application.Run(new StartForm());

@@ -49,8 +49,14 @@ namespace DICOMViewControlLibrary
                 if (item != null)
                     opened.Add(item);
             }
-            if (lvFiles.Items.Count > 0)
-                lvFiles.Items[0].Selected = true;
+            foreach (ListViewItem row in lvFiles.Items)
+            {
+                if (row.SubItems[chStatus.Index].Text == Readable)
+                {
+                    row.Selected = true;
+                    break;
+                }
+            }
             Text = "DICOM Viewer - " + string.Join(", ", paths);
             RecordHistory(actionType, string.Join(PathsSeparator.ToString(), paths), opened);
         }
@@ -224,8 +230,8 @@ namespace DICOMViewControlLibrary
                 return;
             if (node.Parent != null)
                 node = node.Parent;
-            OpenPaths(((HistorySet)node.Tag).Path.Split(PathsSeparator));
             tabControl.SelectedTab = tabFiles;
+            OpenPaths(((HistorySet)node.Tag).Path.Split(PathsSeparator));
         }
 
         private void tvHistory_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
