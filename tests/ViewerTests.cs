@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
+using DICOMCommon;
 using DICOMIZER;
 using DICOMViewControlLibrary;
 using DICOMViewerDAL;
@@ -54,6 +55,26 @@ namespace MODALIZER.Tests
             HistorySet set = new HistoryHandler().GetSets(HistoryPeriod.Today).Single(s => s.Path == folder);
             Assert.Equal(HistoryActionType.OpenFolder, set.ActionType);
             Assert.Equal(new[] { "ct.dcm", "jpeg.dcm" }, set.Items.Select(i => Path.GetFileName(i.Path)).OrderBy(n => n).ToArray());
+        }
+
+        [Fact]
+        public void AStartPathIsViewerOnlyWhenTheProgramsFolderHoldsADICOMDIRAndThePathLiesInIt()
+        {
+            string exeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
+            string dicomdir = Path.Combine(exeDir, "DICOMDIR");
+            Assert.False(GlobalObjects.IsFromCD(exeDir));
+            File.WriteAllText(dicomdir, "");
+            try
+            {
+                Assert.True(GlobalObjects.IsFromCD(exeDir));
+                Assert.True(GlobalObjects.IsFromCD(Path.Combine(exeDir, "DICOM", "IM1")));
+                Assert.False(GlobalObjects.IsFromCD(exeDir + "2"));
+                Assert.False(GlobalObjects.ViewerOnly);
+            }
+            finally
+            {
+                File.Delete(dicomdir);
+            }
         }
 
         static DCXOBJClass NewImage(string modality, string instanceNumber)

@@ -37,7 +37,7 @@ namespace DICOMCommon
         /// </summary>
         public static bool IsFromCD(string path)
         {
-            string exeDir = Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory);
+            string exeDir = Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             ViewerOnly = File.Exists(Path.Combine(exeDir, "DICOMDIR"))
                 && (Path.GetFullPath(path) + Path.DirectorySeparatorChar).StartsWith(exeDir, StringComparison.OrdinalIgnoreCase);
             return ViewerOnly;
