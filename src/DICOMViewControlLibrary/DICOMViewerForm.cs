@@ -79,7 +79,17 @@ namespace DICOMViewControlLibrary
                 string folder = Path.GetFileName(path) == "DICOMDIR" ? Path.GetDirectoryName(path) : path;
                 string dicomdir = Path.Combine(folder, "DICOMDIR");
                 if (Directory.Exists(folder) && File.Exists(dicomdir))
-                    files.AddRange(new DICOMFilesCollection().LoadDICOMDIR(dicomdir, folder));
+                {
+                    try
+                    {
+                        files.AddRange(new DICOMFilesCollection().LoadDICOMDIR(dicomdir, folder));
+                    }
+                    catch (Exception)
+                    {
+                        // A DICOMDIR that can't be read is listed as unreadable itself.
+                        files.Add(dicomdir);
+                    }
+                }
                 else if (Directory.Exists(path))
                 {
                     foreach (string file in Directory.GetFiles(path, "*", SearchOption.AllDirectories))
