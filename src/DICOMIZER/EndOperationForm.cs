@@ -320,8 +320,6 @@ namespace DICOMIZER
         {
             if (_IsDICOMDIR)
             {
-                // An exported DICOMDIR folder has nothing to commit and delete.
-                btnCommit.Visible = false;
                 List<MsftDiscRecorder2> devsArr = new List<MsftDiscRecorder2>();
                 // Handlers and the target folder are wired to the worker only when at least one
                 // recorder was found. The button and the device list still follow the availability

@@ -45,9 +45,6 @@ namespace DICOMIZER
             pnlContainer.Controls.Add(page);
             pnlNavigation.Visible = true;
             UpdateCaption();
-            // Sized before Show, so the page's Shown handlers (e.g. the archive's paging) see the
-            // container's size.
-            page.Size = pnlContainer.ClientSize;
             page.Show();
             page.BringToFront();
         }
