@@ -91,12 +91,20 @@ namespace DICOMIZER
 
         public void HandleDragDrop(Array files)
         {
-            throw new NotImplementedException("[viewer-history]");
+            if (files == null || files.Length == 0)
+                return;
+            string[] paths = new string[files.Length];
+            files.CopyTo(paths, 0);
+            OpenView(paths, false, false, null);
         }
 
         public void OpenView(string[] paths, bool fromArchive, bool isRetrieve, ServerInfo server)
         {
-            throw new NotImplementedException("[viewer-history]");
+            // The viewer opens beside the current page; the history is left out when the
+            // database is unavailable.
+            DICOMViewControlLibrary.DICOMViewerForm viewer = new DICOMViewControlLibrary.DICOMViewerForm(Program._HistoryHandler);
+            viewer.Show(this);
+            viewer.OpenPaths(paths);
         }
 
         /// <summary>
@@ -247,7 +255,26 @@ namespace DICOMIZER
 
         public void OpenExport(ArchiveItem item)
         {
-            throw new NotImplementedException("[export-burn]");
+            MessageForm choice = new MessageForm("Study of " + item.Patient_Name + " (" + item.Patient_ID + ")\r\n\r\n" +
+                "Yes: export it to a DICOMDIR folder (to burn it to disc)\r\nNo: send it to the storage server",
+                MessageType.Information, MessageButtons.YesNoCancel);
+            choice.ShowDialog(this);
+            if (choice.Action != MessageAction.Yes && choice.Action != MessageAction.No)
+                return;
+            ItemAction action = choice.Action == MessageAction.Yes ? ItemAction.Export : ItemAction.Send;
+            if (action == ItemAction.Send)
+                throw new NotImplementedException("[send-commit-mpps]");
+
+            using (FolderBrowserDialog dlg = new FolderBrowserDialog())
+            {
+                dlg.Description = "Folder to export the study to";
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                    return;
+                Cursor = Cursors.WaitCursor;
+                string errors = DICOMDIRExport.ExportStudy(item.Study_Instance_UID, dlg.SelectedPath);
+                Cursor = Cursors.Default;
+                ShowPage(new EndOperationForm(dlg.SelectedPath, this, true, false, errors));
+            }
         }
 
         public void ReturnToActivateStart(bool full)
