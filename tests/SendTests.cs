@@ -44,7 +44,7 @@ namespace MODALIZER.Tests
             NetConnectionInfo mw = new NetConnectionInfo { CalledETitle = "WLMSCPFS", CallingAETitle = "MODALIZER", Host = "localhost", Port = MppsScpPort, Timeout = 10 };
             GlobalObjects.CurrentProcedure = new ScheduledProcedure(pi, true, mw, new DicomSecurity(), false);
 
-            using (StartForm start = new StartForm())
+            string message = ShownMessage(start =>
             {
                 start.Show();
                 start.OpenConvertForm();
@@ -58,7 +58,9 @@ namespace MODALIZER.Tests
                     System.Threading.Thread.Sleep(20);
                 }
                 ((Button)done).PerformClick();
-            }
+            });
+
+            Assert.Null(message);
 
             Assert.Equal("Committed", Status(pi));
             Assert.Contains("Received N-SET-RSP (to 1, status 0x0000)", MppsLog());
@@ -73,7 +75,7 @@ namespace MODALIZER.Tests
             Configure(ClosedPort(), true);
             ProcedureInfo pi = WriteStudy();
 
-            string message = AfterConvertMessage();
+            string message = ShownMessage(start => start.AfterConvert());
 
             Assert.Contains("could not be sent to STORESCP", message);
             Assert.Contains("Can not connect to localhost:", message);
@@ -133,8 +135,11 @@ namespace MODALIZER.Tests
             return pi;
         }
 
-        /// <summary>Runs AfterConvert and returns the text of the message it shows (closed from a timer of its loop).</summary>
-        static string AfterConvertMessage()
+        /// <summary>
+        /// Runs the job on a main window and returns the text of the first message it shows, or
+        /// null; messages are closed from a timer of their loop.
+        /// </summary>
+        static string ShownMessage(Action<StartForm> job)
         {
             string message = null;
             using (StartForm start = new StartForm())
@@ -142,17 +147,15 @@ namespace MODALIZER.Tests
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form f in Application.OpenForms)
-                        if (f is MessageForm)
-                        {
-                            timer.Stop();
-                            message = f.Controls.Find("lblText", true)[0].Text;
-                            f.Close();
-                            return;
-                        }
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        Control[] text = f.Controls.Find("lblText", true);
+                        message = message ?? (text.Length > 0 ? text[0].Text : f.Text);
+                        f.Close();
+                    }
                 };
                 timer.Start();
-                start.AfterConvert();
+                job(start);
             }
             return message;
         }
