@@ -152,7 +152,7 @@ namespace DICOMCommon
             catch (Exception ex)
             {
                 log.WriteToLog(LOG_LEVEL.LOG_ERROR, what + " failed: " + ex.Message);
-                MessageBox.Show(what + " to " + connection.CalledETitle + " failed:\r\n" + ex.Message + "\r\nThe procedure goes on.", "MPPS", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(what + " to " + (connection != null ? connection.CalledETitle : "") + " failed:\r\n" + ex.Message + "\r\nThe procedure goes on.", "MPPS", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
