@@ -539,7 +539,7 @@ namespace DICOMIZER
 
         /// <summary>
         /// Writes an empty DICOM object to the chosen file so the editor has a real file to load
-        /// and later save tags into. The COM object is released whether or not that succeeds.
+        /// and later save tags into. A COM object is released whether or not that succeeds.
         /// </summary>
         private void btnNewTemplate_Click(object sender, EventArgs e)
         {
@@ -560,7 +560,7 @@ namespace DICOMIZER
                 }
                 finally
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(dcx);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(dcx)) System.Runtime.InteropServices.Marshal.ReleaseComObject(dcx);
                 }
             }
         }
