@@ -136,14 +136,15 @@ namespace DICOMIZER
         }
 
         /// <summary>
-        /// Only runs while the template panel is expanded, meaning its height is not 0. A collapsed
-        /// panel must keep height 0, because the section toggles test for exactly that.
+        /// Only runs while the template panel is expanded, meaning its height is more than 1. A
+        /// collapsed panel has height 0, or 1 under Mono when it was collapsed before its window
+        /// existed (a window is at least 1 pixel high); the section toggles test for that.
         /// </summary>
         public void OnFormResize()
         {
             try
             {
-                if (pnlEditTemplate.Height != 0)
+                if (pnlEditTemplate.Height > 1)
                 {
                     pnlEditTemplate.Width = this.Width - 10;
                     // The panel fills the space from under its caption down to the bottom bar. For
@@ -626,7 +627,7 @@ namespace DICOMIZER
 
         private void ExpanderClick(Panel pnl, Label lbl, int ExpandedHeight)
         {
-            if (pnl.Height == 0)
+            if (pnl.Height <= 1)
             {
                 ExpandSection(lbl, pnl, ExpandedHeight);
             }
