@@ -138,12 +138,13 @@ namespace DICOMIZER
         }
 
         /// <summary>
-        /// Saves only modified entries, to the file currentConfig points to at the time of the
-        /// call.
+        /// Saves the whole file, to the file currentConfig points to at the time of the call. Mono
+        /// leaves an unmodified appSettings section out when saving only modified ones, which
+        /// emptied the file whenever no value had changed.
         /// </summary>
         public void Save()
         {
-            currentConfig.Save(ConfigurationSaveMode.Modified);
+            currentConfig.Save(ConfigurationSaveMode.Full);
         }
 
 		/// <summary>
