@@ -101,34 +101,42 @@ namespace DICOMIZER
             this.txtValue.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
             this.txtValue.Location = new System.Drawing.Point(89, 4);
             this.txtValue.Name = "txtValue";
-            this.txtValue.Size = new System.Drawing.Size(314, 21);
+            this.txtValue.Size = new System.Drawing.Size(310, 21);
             this.txtValue.TabIndex = 1;
             this.txtValue.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtValue_KeyDown);
             // 
             // btnSetTag
             // 
             this.btnSetTag.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnSetTag.BackColor = System.Drawing.Color.White;
+            this.btnSetTag.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnSetTag.Enabled = false;
-            this.btnSetTag.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.btnSetTag.Location = new System.Drawing.Point(409, 3);
+            this.btnSetTag.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnSetTag.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.btnSetTag.ForeColor = System.Drawing.Color.Black;
+            this.btnSetTag.Location = new System.Drawing.Point(405, 2);
             this.btnSetTag.Name = "btnSetTag";
-            this.btnSetTag.Size = new System.Drawing.Size(75, 23);
+            this.btnSetTag.Size = new System.Drawing.Size(80, 24);
             this.btnSetTag.TabIndex = 2;
             this.btnSetTag.Text = "Add / Set";
-            this.btnSetTag.UseVisualStyleBackColor = true;
+            this.btnSetTag.UseVisualStyleBackColor = false;
             this.btnSetTag.Click += new System.EventHandler(this.btnSetTag_Click);
             // 
             // btnRemoveTag
             // 
             this.btnRemoveTag.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnRemoveTag.BackColor = System.Drawing.Color.White;
+            this.btnRemoveTag.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnRemoveTag.Enabled = false;
-            this.btnRemoveTag.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.btnRemoveTag.Location = new System.Drawing.Point(490, 3);
+            this.btnRemoveTag.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnRemoveTag.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.btnRemoveTag.ForeColor = System.Drawing.Color.Black;
+            this.btnRemoveTag.Location = new System.Drawing.Point(487, 2);
             this.btnRemoveTag.Name = "btnRemoveTag";
-            this.btnRemoveTag.Size = new System.Drawing.Size(75, 23);
+            this.btnRemoveTag.Size = new System.Drawing.Size(80, 24);
             this.btnRemoveTag.TabIndex = 3;
             this.btnRemoveTag.Text = "Remove";
-            this.btnRemoveTag.UseVisualStyleBackColor = true;
+            this.btnRemoveTag.UseVisualStyleBackColor = false;
             this.btnRemoveTag.Click += new System.EventHandler(this.btnRemoveTag_Click);
             // 
             // DICOMObjectEdit
