@@ -77,7 +77,7 @@ namespace DICOMIZER
         private void lnkLog_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             if (File.Exists(LogPath))
-                Process.Start(LogPath);
+                Process.Start("Notepad.exe", "\"" + LogPath + "\"");
             else
                 MessageBox.Show("Log file '" + LogPath + "' doesn't exist");
         }
