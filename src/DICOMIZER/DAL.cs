@@ -18,7 +18,10 @@ namespace DICOMIZER
 
         public DAL()
         {
-            _SQLDataBase = new SQLiteDBService(GlobalObjects.DBPath);
+            // Once the start-up found the database unavailable, pages still open: the DAL has no
+            // service, and GetAllStudies gives an empty list.
+            if (GlobalObjects.DataBaseAvailable)
+                _SQLDataBase = new SQLiteDBService(GlobalObjects.DBPath);
         }
 
         #region History Insert Functions
@@ -172,7 +175,7 @@ namespace DICOMIZER
         public BindingList<ArchiveItem> GetAllStudies()
         {
             BindingList<ArchiveItem> allRows = new BindingList<ArchiveItem>();
-            DataTable dt = _SQLDataBase.GetTable("STUDIES", "SELECT * FROM STUDIES ORDER BY StudyDate DESC");
+            DataTable dt = _SQLDataBase?.GetTable("STUDIES", "SELECT * FROM STUDIES ORDER BY StudyDate DESC");
             if (dt != null && dt.Rows.Count > 0)
             {
                 ArchiveItem newStudy;
@@ -690,10 +693,10 @@ namespace DICOMIZER
 
             if (mode == DeleteAfterMode.Never) return;
 
-            DeleteIfMode deleteIfMode = DeleteIfMode.Stored;
+            DeleteIfModes deleteIfMode = DeleteIfModes.StoredSuccessfully;
 
             if (Program.config.IsKeyExists("DeleteIf"))
-                deleteIfMode = (DeleteIfMode)Program.config.GetIntegerValue("DeleteIf");
+                deleteIfMode = (DeleteIfModes)Program.config.GetIntegerValue("DeleteIf");
 
             BindingList<ArchiveItem> allRows = GetAllStudies();
 
@@ -721,15 +724,15 @@ namespace DICOMIZER
                     bool actByStatus = false;
                     switch (deleteIfMode)
                     {
-                        case DeleteIfMode.Always:
+                        case DeleteIfModes.Always:
                             actByStatus = true;
                             break;
-                        case DeleteIfMode.Commited:
+                        case DeleteIfModes.CommittedSuccessfully:
                             // Status is compared as the enum's name, because GetAllStudies
                             // converts the stored integer to its name.
                             actByStatus = ai.Status == StudyStatus.Committed.ToString();
                             break;
-                        case DeleteIfMode.Stored:
+                        case DeleteIfModes.StoredSuccessfully:
                             actByStatus = ai.Status == StudyStatus.Stored_Remotely.ToString();
                             break;
                         default:

@@ -37,7 +37,7 @@ namespace DICOMIZER
             }
             btnOK.Visible = buttons == MessageButtons.OK || buttons == MessageButtons.OKCancel;
             btnYes.Visible = buttons == MessageButtons.YesNo || buttons == MessageButtons.YesNoCancel;
-            btnNo.Visible = btnYes.Visible;
+            btnNo.Visible = buttons == MessageButtons.YesNo || buttons == MessageButtons.YesNoCancel;
             btnCancel.Visible = buttons == MessageButtons.YesNoCancel || buttons == MessageButtons.OKCancel;
             lnkLog.Visible = _LogFile != "";
         }
@@ -77,7 +77,7 @@ namespace DICOMIZER
         private void lnkLog_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             if (File.Exists(LogPath))
-                Process.Start(LogPath);
+                Process.Start("Notepad.exe", "\"" + LogPath + "\"");
             else
                 MessageBox.Show("Log file '" + LogPath + "' doesn't exist");
         }
