@@ -111,8 +111,10 @@ namespace MODALIZER
         private static string FindFile(string path)
         {
             path = NativePath(path);
-            if (Path.IsPathRooted(path) || File.Exists(path))
+            if (Path.IsPathRooted(path))
                 return path;
+            if (File.Exists(path))
+                return Path.GetFullPath(path);
             string besideExe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path);
             return File.Exists(besideExe) ? besideExe : path;
         }
