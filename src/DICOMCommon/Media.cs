@@ -81,8 +81,8 @@ namespace DICOMCommon
     public static class MediaFactory
     {
         /// <summary>
-        /// The media for a convertible file, by its extension. An image's size is read from the
-        /// file; a video's properties are set afterwards by the caller.
+        /// The media for a convertible file, by its extension; other files throw. An image's size
+        /// is read from the file; a video's properties are set afterwards by the caller.
         /// </summary>
         public static BaseMedia CreateFromFile(string path, bool unicode)
         {
@@ -95,11 +95,18 @@ namespace DICOMCommon
                 return new FileMedia { Type = MediaTypes.Pdf, Path = path };
 
             ImageMedia image = new ImageMedia { Path = path };
-            using (FileStream fs = File.OpenRead(path))
-            using (Image im = Image.FromStream(fs, false, false))
+            try
             {
-                image.Columns = im.Width;
-                image.Rows = im.Height;
+                using (FileStream fs = File.OpenRead(path))
+                using (Image im = Image.FromStream(fs, false, false))
+                {
+                    image.Columns = im.Width;
+                    image.Rows = im.Height;
+                }
+            }
+            catch (ArgumentException)
+            {
+                // Not a readable image: the size stays 0 and the conversion reports the file.
             }
             return image;
         }
@@ -413,7 +420,7 @@ namespace DICOMCommon
         static byte[] ReadRGB(string path)
         {
             using (FileStream fs = File.OpenRead(path))
-            using (Image source = Image.FromStream(fs))
+            using (Image source = ReadImage(fs, path))
             using (Bitmap bmp = new Bitmap(source.Width, source.Height, PixelFormat.Format24bppRgb))
             {
                 using (Graphics g = Graphics.FromImage(bmp))
@@ -434,6 +441,18 @@ namespace DICOMCommon
                 }
                 bmp.UnlockBits(bd);
                 return rgb;
+            }
+        }
+
+        static Image ReadImage(Stream stream, string path)
+        {
+            try
+            {
+                return Image.FromStream(stream);
+            }
+            catch (ArgumentException)
+            {
+                throw new ArgumentException("The image " + path + " can not be read");
             }
         }
 
