@@ -133,5 +133,38 @@ namespace MODALIZER.Tests
                 Environment.SetEnvironmentVariable(DiscVariable, null);
             }
         }
+
+        [Fact]
+        public void OpenExport_SendChoiceStoresTheStudyOnTheStorageServer()
+        {
+            TestSetup.Start();
+            string archive = TestSetup.Scratch("Archive");
+            MakeImage(archive, "9.1.1", "9.1.1.1");
+            Program.config.ResetOneSettingValue("HostEdit", "localhost");
+            Program.config.ResetOneSettingValue("PortEdit", "11112");
+            Program.config.ResetOneBooleanSettingValue("Commit", false);
+            DAL dal = new DAL();
+            dal.InsertNewStudy(new DICOMCommon.ArchiveItem(-1, "P9", "Doe^Jane", "", "", "9.1", "", "", DateTime.Now, "", "", "", -1, "", 1, 1, "", "OT", ""));
+            DICOMCommon.ArchiveItem item = dal.FindStudyByUID("9.1");
+
+            // The choice is answered "No": send.
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f is MessageForm)
+                    {
+                        timer.Stop();
+                        Field<Button>(f, "btnNo").PerformClick();
+                        return;
+                    }
+            };
+            timer.Start();
+            using (StartForm start = new StartForm())
+                start.OpenExport(item);
+            timer.Dispose();
+
+            Assert.Equal(StudyStatus.Stored_Remotely.ToString(), dal.FindStudyByUID("9.1").Status);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using DICOMCommon;
 
@@ -191,20 +192,30 @@ namespace DICOMIZER
             if (!Program.config.GetBooleanValue("SendToPACS"))
                 return;
             ProcedureInfo info = GlobalObjects.CurrentProcedure.GetProcedureInfo();
+            SendStudy(info.PatientInfo.Patient_ID, info.StudyInstanceUID, info.OutputPath);
+        }
+
+        /// <summary>
+        /// C-STORE of the study folder to the storage server, then, with Commit, a storage
+        /// commitment request; the study's status follows each success, and a failure is logged
+        /// and shown.
+        /// </summary>
+        private void SendStudy(string patientId, string studyUID, string studyFolder)
+        {
             string localAE = Program.config.GetStringValue("LocalAEEdit");
             string targetAE = Program.config.GetStringValue("TargetAEEdit");
             string host = Program.config.GetStringValue("HostEdit");
             ushort port = Program.config.GetUshortValue("PortEdit");
             int timeout = Program.config.GetIntegerValue("StorageTimeout");
             bool useTLS = Program.config.GetBooleanValue("UseTLS");
-            string study = "Study " + info.StudyInstanceUID + " of patient " + info.PatientInfo.Patient_ID;
+            string study = "Study " + studyUID + " of patient " + patientId;
             string step = "sent to";
             string logFile = "LastSendToPACS.log";
             string error = "";
             Cursor = Cursors.WaitCursor;
             try
             {
-                var sent = StudySender.Send(logFile, info.OutputPath, localAE, targetAE, host, port, timeout, useTLS, Program._DicomSecurity, SecurityType.STORAGE);
+                var sent = StudySender.Send(logFile, studyFolder, localAE, targetAE, host, port, timeout, useTLS, Program._DicomSecurity, SecurityType.STORAGE);
                 if (sent.NotStored.Count > 0)
                 {
                     error = study + " was not stored on " + targetAE + ":\r\n" + string.Join("\r\n", sent.NotStored);
@@ -213,7 +224,7 @@ namespace DICOMIZER
                 else
                 {
                     if (GlobalObjects.DataBaseAvailable)
-                        new DAL().UpdateStatus(info.PatientInfo.Patient_ID, info.StudyInstanceUID, StudyStatus.Stored_Remotely);
+                        new DAL().UpdateStatus(patientId, studyUID, StudyStatus.Stored_Remotely);
                     Logger.Information(study + " stored on " + targetAE + " (" + sent.Stored.Count + " instances)", EventIDs.StudyStored);
                     if (Program.config.GetBooleanValue("Commit"))
                     {
@@ -228,7 +239,7 @@ namespace DICOMIZER
                         if (notCommitted.Count == 0)
                         {
                             if (GlobalObjects.DataBaseAvailable)
-                                new DAL().UpdateStatus(info.PatientInfo.Patient_ID, info.StudyInstanceUID, StudyStatus.Committed);
+                                new DAL().UpdateStatus(patientId, studyUID, StudyStatus.Committed);
                             Logger.Information(study + " committed by " + targetAE, EventIDs.StudyCommited);
                         }
                         else
@@ -263,7 +274,10 @@ namespace DICOMIZER
                 return;
             ItemAction action = choice.Action == MessageAction.Yes ? ItemAction.Export : ItemAction.Send;
             if (action == ItemAction.Send)
-                throw new NotImplementedException("[send-commit-mpps]");
+            {
+                SendStudy(item.Patient_ID, item.Study_Instance_UID, Path.Combine(Program.GetLocalArchivePath(), item.Study_Instance_UID));
+                return;
+            }
 
             using (FolderBrowserDialog dlg = new FolderBrowserDialog())
             {
