@@ -48,6 +48,17 @@ namespace MODALIZER.Tests
         }
 
         [Fact]
+        public void UnicodeQueryReadsANameTheServerSendsWithoutItsCharacterSet()
+        {
+            TestSetup.Start();
+            var query = new MWQuery("", "", "", true, "", "", false, false, "MODALIZER", "PID004", "", "", "", true);
+            var names = new List<string>();
+            query.MWQueryResultUpdatingHookHandler += (entry, cancel, error) => names.Add(entry == null ? error : entry.PatientName);
+            query.Run(30, "MODALIZER", "WLMSCPFS", "localhost", 11113, "LastWorklistQuery1.log", false, new DicomSecurity());
+            Assert.Equal(new[] { "Петров^Пётр" }, names);
+        }
+
+        [Fact]
         public void QueryReportsTheReasonOnceWhenTheServerIsDown()
         {
             TestSetup.Start();

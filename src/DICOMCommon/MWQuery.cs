@@ -145,6 +145,10 @@ namespace DICOMCommon
                     a.Connect(host, port, timeout, useTLS ? security.GetClientSecurity(SecurityType.MWL) : null);
                     ushort status = a.Find(NetSOPClass.ModalityWorklistFind, _Identifier, result =>
                     {
+                        // A server that leaves out the character set asked for (wlmscpfs does)
+                        // answers in it: the unicode query's text is UTF-8.
+                        if (Text(result, 0x00080005) == "" && Text(_Identifier, 0x00080005) != "")
+                            result.SetString(0x00080005, Text(_Identifier, 0x00080005));
                         MWQueryResultUpdatingHookHandler?.Invoke(new MWQueryEntry(result), false, "");
                         return true;
                     });
