@@ -21,19 +21,8 @@ namespace MODALIZER.Tests
                 "(0028,0004) CS [MONOCHROME2]\n(0028,0010) US 1\n(0028,0011) US 2\n(0028,0100) US 8\n" +
                 "(0028,0101) US 8\n(0028,0102) US 7\n(0028,0103) US 0\n(7fe0,0010) OB 00\\ff\n";
             File.WriteAllText(path + ".txt", dump, new UTF8Encoding(false));
-            Run("dump2dcm", "\"" + path + ".txt\" \"" + path + "\"", null);
+            TestSetup.Run("dump2dcm", "\"" + path + ".txt\" \"" + path + "\"");
             File.Delete(path + ".txt");
-        }
-
-        static void Run(string program, string args, string workDir)
-        {
-            ProcessStartInfo psi = new ProcessStartInfo(program, args) { UseShellExecute = false };
-            if (workDir != null) psi.WorkingDirectory = workDir;
-            using (Process p = Process.Start(psi))
-            {
-                p.WaitForExit();
-                Assert.Equal(0, p.ExitCode);
-            }
         }
 
         static ArchiveItem Study(DAL dal, string uid)
@@ -105,7 +94,7 @@ namespace MODALIZER.Tests
             string source = TestSetup.Scratch("DicomdirSource");
             MakeFile(Path.Combine(source, "DICOM", "ST1", "IM1"), "3.1", "3.1.1", "3.1.1.1", "XA", "HAND", "Poe^Ann", false);
             MakeFile(Path.Combine(source, "DICOM", "ST1", "IM2"), "3.1", "3.1.1", "3.1.1.2", "XA", "HAND", "Poe^Ann", false);
-            Run("dcmmkdir", "+I +id . +D DICOMDIR DICOM/ST1/IM1 DICOM/ST1/IM2", source);
+            TestSetup.Run("dcmmkdir", "+I +id . +D DICOMDIR DICOM/ST1/IM1 DICOM/ST1/IM2", source);
             // A DICOM file the DICOMDIR does not reference is left out.
             MakeFile(Path.Combine(source, "DICOM", "ST1", "IM3"), "3.1", "3.1.1", "3.1.1.3", "XA", "HAND", "Poe^Ann", false);
 

@@ -21,20 +21,8 @@ namespace MODALIZER.Tests
                 "(0008,0060) CS [OT]\n(0010,0010) PN [Doe^Jane]\n(0010,0020) LO [P9]\n(0020,000d) UI [9.1]\n" +
                 "(0020,000e) UI [" + series + "]\n(0028,0002) US 1\n(0028,0004) CS [MONOCHROME2]\n(0028,0010) US 1\n" +
                 "(0028,0011) US 2\n(0028,0100) US 8\n(0028,0101) US 8\n(0028,0102) US 7\n(0028,0103) US 0\n(7fe0,0010) OB 00\\ff\n");
-            Assert.Equal("", Run("dump2dcm", "\"" + path + ".txt\" \"" + path + "\""));
+            Assert.Equal("", TestSetup.Run("dump2dcm", "\"" + path + ".txt\" \"" + path + "\""));
             File.Delete(path + ".txt");
-        }
-
-        static string Run(string program, string args)
-        {
-            ProcessStartInfo psi = new ProcessStartInfo(program, args) { UseShellExecute = false, RedirectStandardOutput = true };
-            using (Process p = Process.Start(psi))
-            {
-                string output = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                Assert.Equal(0, p.ExitCode);
-                return output;
-            }
         }
 
         /// <summary>A study of two series exported with the viewer setting on.</summary>
@@ -56,7 +44,7 @@ namespace MODALIZER.Tests
         {
             string folder = Export("Export");
 
-            string dump = Run("dcmdump", "\"" + Path.Combine(folder, "DICOMDIR") + "\"");
+            string dump = TestSetup.Run("dcmdump", "\"" + Path.Combine(folder, "DICOMDIR") + "\"");
             Assert.Contains(@"[DICOM\ST000000\SE000000\IM000000]", dump);
             Assert.Contains(@"[DICOM\ST000000\SE000000\IM000001]", dump);
             Assert.Contains(@"[DICOM\ST000000\SE000001\IM000000]", dump);

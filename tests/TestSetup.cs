@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Reflection;
 using DICOMCommon;
 using DICOMIZER;
@@ -30,6 +31,20 @@ namespace MODALIZER.Tests
             Assert.Equal("", error);
             Program.config.IsUserLevel = true;
             Program.config.ResetOneSettingValue("LocalStoragePath", Scratch("Archive"));
+        }
+
+        /// <summary>Runs a tool (dcmtk) to its end and asserts success; its standard output.</summary>
+        public static string Run(string program, string args, string workDir = null)
+        {
+            ProcessStartInfo psi = new ProcessStartInfo(program, args) { UseShellExecute = false, RedirectStandardOutput = true };
+            if (workDir != null) psi.WorkingDirectory = workDir;
+            using (Process p = Process.Start(psi))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                Assert.Equal(0, p.ExitCode);
+                return output;
+            }
         }
 
         /// <summary>An empty folder under the temp folder.</summary>
