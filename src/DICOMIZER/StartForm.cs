@@ -58,13 +58,23 @@ namespace DICOMIZER
             btnCancel.Visible = showCancel;
         }
 
-        /// <summary>Closing the page runs its FormClosed handlers, such as the settings save.</summary>
+        /// <summary>
+        /// Closing the page runs its FormClosed handlers, such as the settings save. Closing also
+        /// disposes the page, so it waits until the event that left the page has returned: a
+        /// worklist row's double-click goes on using its grid after it opened the next page.
+        /// </summary>
         private void ClosePage()
         {
             Form page = _CurrentPage;
             if (page == null)
                 return;
             _CurrentPage = null;
+            page.Hide();
+            BeginInvoke(new MethodInvoker(() => ClosePage(page)));
+        }
+
+        private void ClosePage(Form page)
+        {
             page.Close();
             pnlContainer.Controls.Remove(page);
             page.Dispose();
@@ -364,7 +374,8 @@ namespace DICOMIZER
 
         private void StartForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            ClosePage();
+            if (_CurrentPage != null)
+                ClosePage(_CurrentPage);
         }
     }
 }
