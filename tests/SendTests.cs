@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
 using DICOMCommon;
 using DICOMIZER;
@@ -31,39 +32,44 @@ namespace MODALIZER.Tests
             Program.config.ResetOneSettingValue("PortEdit", "11112");
             Program.config.ResetOneBooleanSettingValue("SendToPACS", false);
             Program.config.ResetOneBooleanSettingValue("Commit", false);
+            Program.config.ResetOneSettingValue("MWPortEdit", "11113");
+            Program.config.ResetOneBooleanSettingValue("AutomaticMPPS", false);
         }
 
         [Fact]
-        public void CompletedProcedureIsStoredCommittedAndReportedByMpps()
+        public void ProcedureStartedByDoubleClickOnAWorklistRowIsStoredCommittedAndReportedByPlainMpps()
         {
             Configure(MppsScpPort, true);
             Program.config.ResetOneSettingValue("EXAPApplication", Path.Combine(Path.GetDirectoryName(new Uri(typeof(SendTests).Assembly.CodeBase).LocalPath), "BuiltInEXAP.exe"));
             Program.config.ResetOneSettingValue("SharedFolder", TestSetup.Scratch("SendShared"));
-            ProcedureInfo pi = NewInfo();
-            // The worklist server settings the procedure gets (ModalityWorkListForm.GetConnectionInfo) point at MppsScp.
-            NetConnectionInfo mw = new NetConnectionInfo { CalledETitle = "WLMSCPFS", CallingAETitle = "MODALIZER", Host = "localhost", Port = MppsScpPort, Timeout = 10 };
-            GlobalObjects.CurrentProcedure = new ScheduledProcedure(pi, true, mw, new DicomSecurity(), false);
+            // Worklist and MPPS through MppsScp, "Secure network" off; the worklist Echo in Settings
+            // has kept the worklist link's TLS settings all the same.
+            Program.config.ResetOneSettingValue("MWPortEdit", MppsScpPort.ToString());
+            Program.config.ResetOneBooleanSettingValue("AutomaticMPPS", true);
+            Program._DicomSecurity.SetClientSecurity(SecurityType.MWL, "WLMSCPFS", "localhost", MppsScpPort.ToString(), "", 0, "", System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
 
             string message = ShownMessage(start =>
             {
                 start.Show();
-                start.OpenConvertForm();
+                ((Button)start.Controls.Find("btnWorklist", true)[0]).PerformClick();
+                DataGridView grid = (DataGridView)start.Controls.Find("dgvRP", true)[0];
+                WaitFor(() => grid.Rows.Count > 0);
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => ((MWQueryEntry)r.DataBoundItem).PatientID == "PID001").Cells[0];
+                // The grid goes on after its double-click opened the convert page.
+                typeof(DataGridView).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
                 Assert.Contains("Received N-CREATE-RSP (to 1, status 0x0000)", MppsLog());
                 // "Procedure completed" is the designer's btnSelectFiles.
                 Control done = start.Controls.Find("btnSelectFiles", true)[0];
-                DateTime end = DateTime.Now.AddSeconds(60);
-                while (!done.Visible && DateTime.Now < end)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(20);
-                }
+                WaitFor(() => done.Visible);
                 ((Button)done).PerformClick();
             });
 
             Assert.Null(message);
-
+            ProcedureInfo pi = GlobalObjects.CurrentProcedure.GetProcedureInfo();
+            Assert.Equal("PID001", pi.PatientInfo.Patient_ID);
             Assert.Equal("Committed", Status(pi));
             Assert.Contains("Received N-SET-RSP (to 1, status 0x0000)", MppsLog());
+            Assert.DoesNotContain("TLS", MppsLog());
             string[] events = File.ReadAllLines(Path.Combine(GlobalObjects.PathToLogs, "MODALIZER.log")).Where(l => l.Contains(pi.StudyInstanceUID)).ToArray();
             Assert.Contains(events, l => l.Contains("[6 StudyStored]"));
             Assert.Contains(events, l => l.Contains("[7 StudyCommited]"));
@@ -158,6 +164,16 @@ namespace MODALIZER.Tests
                 job(start);
             }
             return message;
+        }
+
+        static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
         }
 
         static string Status(ProcedureInfo pi)

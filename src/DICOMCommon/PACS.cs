@@ -156,13 +156,13 @@ namespace DICOMCommon
             }
         }
 
-        /// <summary>One operation on an association to the worklist server; TLS when the worklist link has TLS settings.</summary>
+        /// <summary>One operation on an association to the worklist server; TLS as the worklist query takes it ("MWUseTLS").</summary>
         static string Send(DCXAPP log, NetConnectionInfo c, DicomSecurity security, Func<NetAssociation, string> operation)
         {
             NetTlsSettings tls = null;
             try
             {
-                if (security != null) tls = security.GetClientSecurity(SecurityType.MWL);
+                if (security != null && DICOMIZER.Program.config.GetBooleanValue("MWUseTLS")) tls = security.GetClientSecurity(SecurityType.MWL);
             }
             catch (COMException) { }
             using (NetAssociation a = new NetAssociation(c.CallingAETitle, c.CalledETitle))
