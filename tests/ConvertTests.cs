@@ -113,6 +113,7 @@ namespace MODALIZER.Tests
                 Assert.Equal("ISO_IR 192", Value(o, 0x00080005));
                 Assert.Equal("ИВАНОВ^ИВАН", Value(o, 0x00100010));
                 Assert.Equal("Template Hospital", Value(o, 0x00080080));
+                Assert.Equal("DS", o.getElementByTag(0x00180060).VR);
             }
             Assert.Equal("IMAGE STATION", Value(bySOPClass["1.2.840.10008.5.1.4.1.1.7"], 0x00081010));
 
@@ -196,6 +197,7 @@ namespace MODALIZER.Tests
             t.SetString(0x00080018, new DCXUIDClass().CreateUID(UID_TYPE.UID_TYPE_INSTANCE));
             t.SetString(0x00080080, "Template Hospital");
             t.SetString(0x00081010, station);
+            t.SetString(0x00180060, "80");
             string path = Path.Combine(folder, name);
             t.saveFile(path);
             return path;
