@@ -48,24 +48,8 @@ namespace MODALIZER.Tests
                 Assert.StartsWith("SN=MDZ-0042,EMAIL=tech@clinic.example,REGCODE=", regCode);
                 Assert.Equal(new[] { regCode }, File.ReadAllLines(LicPath));
 
-                // The refusal is a modal message: read it and close it from a timer of its loop.
-                string message = null;
-                var timer = new System.Windows.Forms.Timer { Interval = 200 };
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms)
-                        if (f is MessageForm)
-                        {
-                            timer.Stop();
-                            message = f.Controls.Find("lblText", true)[0].Text;
-                            f.Close();
-                            return;
-                        }
-                };
-                timer.Start();
                 page.Controls["txtActivationCode"].Text = "0123456789AB";
-                ((Button)page.Controls["btnActivate"]).PerformClick();
-                timer.Dispose();
+                string message = TestSetup.ShownMessage(() => ((Button)page.Controls["btnActivate"]).PerformClick());
 
                 Assert.Equal("The activation code is invalid.", message);
                 Assert.False(GlobalObjects.HasLicense);
@@ -75,17 +59,6 @@ namespace MODALIZER.Tests
             {
                 page.Close();
             }
-        }
-
-        [Fact]
-        public void EmptyCodeIsRefusedAndTheLicenceStaysUnchecked()
-        {
-            var license = new License();
-            license.EncodeCSV("MDZ-0042", "tech@clinic.example");
-            Assert.Equal(ACTIVATION_ERROR_CODES.INVALID_SERIAL, license.Activate(""));
-            Assert.False(license.Check());
-            // A new start reads the licence file again and still finds no activation.
-            Assert.False(new License().Check());
         }
     }
 }

@@ -136,21 +136,8 @@ namespace MODALIZER.Tests
             DICOMCommon.ArchiveItem item = dal.FindStudyByUID("9.1");
 
             // The choice is answered "No": send.
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms)
-                    if (f is MessageForm)
-                    {
-                        timer.Stop();
-                        Field<Button>(f, "btnNo").PerformClick();
-                        return;
-                    }
-            };
-            timer.Start();
             using (StartForm start = new StartForm())
-                start.OpenExport(item);
-            timer.Dispose();
+                TestSetup.ShownMessage(() => start.OpenExport(item), "No");
 
             Assert.Equal(StudyStatus.Stored_Remotely.ToString(), dal.FindStudyByUID("9.1").Status);
         }

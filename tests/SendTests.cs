@@ -135,29 +135,11 @@ namespace MODALIZER.Tests
             return pi;
         }
 
-        /// <summary>
-        /// Runs the job on a main window and returns the text of the first message it shows, or
-        /// null; messages are closed from a timer of their loop.
-        /// </summary>
+        /// <summary>Runs the job on a main window; the first message it shows, or null.</summary>
         static string ShownMessage(Action<StartForm> job)
         {
-            string message = null;
             using (StartForm start = new StartForm())
-            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    {
-                        Control[] text = f.Controls.Find("lblText", true);
-                        message = message ?? (text.Length > 0 ? text[0].Text : f.Text);
-                        f.Close();
-                    }
-                };
-                timer.Start();
-                job(start);
-            }
-            return message;
+                return TestSetup.ShownMessage(() => job(start));
         }
 
         static string Status(ProcedureInfo pi)

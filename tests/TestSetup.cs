@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Reflection;
+using System.Windows.Forms;
 using DICOMCommon;
 using DICOMIZER;
 using Xunit;
@@ -45,6 +46,36 @@ namespace MODALIZER.Tests
                 Assert.Equal(0, p.ExitCode);
                 return output;
             }
+        }
+
+        /// <summary>
+        /// Runs the job and returns the text of the first message it shows, or null. Every modal
+        /// dialog is closed from a timer of its loop, by its button of the answer's text if it has one.
+        /// </summary>
+        public static string ShownMessage(Action job, string answer = null)
+        {
+            string message = null;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        Control[] text = f.Controls.Find("lblText", true);
+                        message = message ?? (text.Length > 0 ? text[0].Text : f.Text);
+                        Button button = Buttons(f).FirstOrDefault(b => b.Visible && b.Text == answer);
+                        if (button != null) button.PerformClick(); else f.Close();
+                    }
+                };
+                timer.Start();
+                job();
+            }
+            return message;
+        }
+
+        static IEnumerable<Button> Buttons(Control parent)
+        {
+            return parent.Controls.OfType<Button>().Concat(parent.Controls.Cast<Control>().SelectMany(Buttons));
         }
 
         /// <summary>An empty folder under the temp folder.</summary>
