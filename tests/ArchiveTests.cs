@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Data.SQLite;
 using System.Reflection;
 using System.Windows.Forms;
@@ -25,11 +24,48 @@ namespace MODALIZER.Tests
                 date, "", DateTime.Now, accession, "AE", "host", 104, "Hospital", 1, 3, "Chest", "CR", "CHEST");
         }
 
-        static List<ArchiveItem> All(LocalArchiveDataHandler handler)
+        /// <summary>The Local Archive page, short: a few studies take more than one page.</summary>
+        static LocalArchive Open()
         {
-            handler.SetPaging(int.MaxValue);
-            handler.LoadCurrentPage();
-            return handler.CurrentPageStudies.ToList();
+            LocalArchive page = new LocalArchive("", null) { Height = 300 };
+            page.Show();
+            return page;
+        }
+
+        static T Find<T>(Control page, string name) where T : Control
+        {
+            return (T)page.Controls.Find(name, true)[0];
+        }
+
+        static string Shown(LocalArchive page)
+        {
+            return string.Join(",", Find<DataGridView>(page, "dgv").Rows.Cast<DataGridViewRow>().Select(r => ((ArchiveItem)r.DataBoundItem).Patient_ID));
+        }
+
+        /// <summary>The Patient IDs of each page, through the pager's Next.</summary>
+        static List<string> Pages(LocalArchive page)
+        {
+            int count = int.Parse(Find<Label>(page, "lblPages").Text.Split(' ').Last());
+            List<string> pages = new List<string> { Shown(page) };
+            while (pages.Count < count)
+            {
+                Find<Button>(page, "btnNextPage").PerformClick();
+                pages.Add(Shown(page));
+            }
+            return pages;
+        }
+
+        /// <summary>Clears the filter, sets the named text boxes ("txtPatientID=pid2") and check boxes, applies it.</summary>
+        static string Filtered(LocalArchive page, params string[] fields)
+        {
+            Find<Button>(page, "btnClearFilter").PerformClick();
+            foreach (string[] field in fields.Select(f => f.Split('=')))
+            {
+                if (field.Length > 1) Find<TextBox>(page, field[0]).Text = field[1];
+                else Find<CheckBox>(page, field[0]).Checked = true;
+            }
+            Find<Button>(page, "btnQuery").PerformClick();
+            return string.Join(",", Pages(page));
         }
 
         static string Folder(ArchiveItem study)
@@ -84,53 +120,51 @@ namespace MODALIZER.Tests
             Assert.True(dal.InsertNewStudy(procedure));
             Assert.False(dal.InsertNewStudy(procedure));
 
-            // As LocalArchive joins them.
-            var handler = new LocalArchiveDataHandler(dal.GetAllStudies);
-            Func<ArchiveFilter, string> ids = filter =>
+            using (LocalArchive page = Open())
             {
-                handler.ReloadAllStudies(filter);
-                return string.Join(",", All(handler).Select(s => s.Patient_ID));
-            };
-            Assert.Equal("ID-77", ids(new ArchiveFilter { Patient_Name = "anna" }));
-            Assert.Equal("PID2", ids(new ArchiveFilter { Patient_ID = "pid2" }));
-            Assert.Equal("PID3", ids(new ArchiveFilter { AccessionNumber = "acc3" }));
-            Assert.Equal("ID-77,PID3,PID2,PID1,PID0", ids(null));
+                Assert.Equal("ID-77", Filtered(page, "txtPatientName=anna"));
+                Assert.Equal("PID2", Filtered(page, "txtPatientID=pid2"));
+                Assert.Equal("PID3", Filtered(page, "txtAccessionNumber=acc3"));
 
-            handler.SetPaging(40 + 2 * 22);
-            Assert.Equal(3, handler.TotalPageCount);
-            handler.PreviousPage();
-            handler.LoadCurrentPage();
-            Assert.Equal(1, handler.CurrentPageNumber);
-            ArchiveItem anna = handler.CurrentPageStudies[0];
-            Assert.Equal(new object[] { "US", -1, "New" }, new object[] { anna.Modalities_In_Study, anna.Port, anna.Status });
-            handler.NextPage(); handler.NextPage(); handler.NextPage();
-            handler.LoadCurrentPage();
-            Assert.Equal(3, handler.CurrentPageNumber);
-            Assert.Equal("PID0", handler.CurrentPageStudies.Single().Patient_ID);
+                // Without a filter the studies take more than one page; Prev goes back.
+                Find<Button>(page, "btnClearFilter").PerformClick();
+                List<string> pages = Pages(page);
+                Assert.True(pages.Count > 1);
+                Assert.Equal("ID-77,PID3,PID2,PID1,PID0", string.Join(",", pages));
+                Find<Button>(page, "btnPrevPage").PerformClick();
+                Assert.Equal(pages[pages.Count - 2], Shown(page));
 
-            string folder = Folder(anna);
-            dal.DeleteStudy(anna);
-            Assert.False(Directory.Exists(folder));
-            Assert.Equal("PID3,PID2,PID1,PID0", ids(null));
+                // Delete asks first; then the whole archive is listed again.
+                Filtered(page, "txtPatientName=anna");
+                DataGridViewRow row = Find<DataGridView>(page, "dgv").Rows[0];
+                ArchiveItem anna = (ArchiveItem)row.DataBoundItem;
+                Assert.Equal(new object[] { "US", -1, "New" }, new object[] { anna.Modalities_In_Study, anna.Port, anna.Status });
+                string folder = Folder(anna);
+                row.Selected = true;
+                Assert.Equal("Delete study", TestSetup.ShownMessage(() => Find<Button>(page, "btnDelete").PerformClick(), "Yes"));
+                Assert.False(Directory.Exists(folder));
+                Assert.Equal("PID3,PID2,PID1,PID0", string.Join(",", Pages(page)));
+            }
         }
 
         [Fact]
         public void FilterDatesCountOnlyWhenCheckedAndCompareWithTheStudyDate()
         {
-            var studies = new BindingList<ArchiveItem>(new[] { "20240115", "20240220", "20240512", "" }.Select(d => Study("P", "N", "A", d)).ToList());
-            var handler = new LocalArchiveDataHandler(() => studies);
+            DAL dal = EmptyArchive();
+            foreach (string date in new[] { "20240115", "20240220", "20240512", "" })
+                dal.InsertNewStudy(Study("D" + date, "N", "A", date));
             DateTime feb20 = new DateTime(2024, 2, 20, 15, 30, 0);
-            Func<ArchiveFilter, string> dates = filter =>
+            using (LocalArchive page = Open())
             {
-                handler.ReloadAllStudies(filter);
-                return string.Join(",", All(handler).Select(s => s.Study_Date));
-            };
-
-            Assert.Equal("20240115,20240220,20240512,", dates(new ArchiveFilter { dateExact = feb20, dateStartDate = feb20, dateEndDate = feb20 }));
-            Assert.Equal("20240220", dates(new ArchiveFilter { checkDateExact = true, dateExact = feb20 }));
-            Assert.Equal("20240220,20240512", dates(new ArchiveFilter { checkDateFrom = true, dateStartDate = feb20 }));
-            Assert.Equal("20240115,20240220", dates(new ArchiveFilter { checkDateTo = true, dateEndDate = feb20 }));
-            Assert.Equal("20240220", dates(new ArchiveFilter { checkDateFrom = true, dateStartDate = feb20.AddDays(-1), checkDateTo = true, dateEndDate = feb20 }));
+                foreach (string picker in new[] { "dateExact", "dateStartDate", "dateEndDate" })
+                    Find<DateTimePicker>(page, picker).Value = feb20;
+                Assert.Equal("D20240512,D20240220,D20240115,D", Filtered(page));
+                Assert.Equal("D20240220", Filtered(page, "checkDateExact"));
+                Assert.Equal("D20240512,D20240220", Filtered(page, "checkDateFrom"));
+                Assert.Equal("D20240220,D20240115", Filtered(page, "checkDateTo"));
+                Find<DateTimePicker>(page, "dateStartDate").Value = feb20.AddDays(-1);
+                Assert.Equal("D20240220", Filtered(page, "checkDateFrom", "checkDateTo"));
+            }
         }
 
         [Fact]
