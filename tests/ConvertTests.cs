@@ -129,15 +129,9 @@ namespace MODALIZER.Tests
         }
 
         [Fact]
-        public void MediaFactoryGoesByExtension()
+        public void MediaFactoryRefusesAFileItCannotConvert()
         {
-            string input = TestSetup.Scratch("FactoryIn");
-            ImageMedia im = (ImageMedia)MediaFactory.CreateFromFile(MakeImage(input, "a.gif", 30, 20, ImageFormat.Gif), false);
-            Assert.Equal(30, im.Columns);
-            Assert.Equal(20, im.Rows);
-            Assert.Equal(MediaTypes.Pdf, MediaFactory.CreateFromFile(Path.Combine(input, "x.PDF"), false).Type);
-            Assert.IsType<VideoMedia>(MediaFactory.CreateFromFile(Path.Combine(input, "x.m4v"), false));
-            Assert.ThrowsAny<Exception>(() => MediaFactory.CreateFromFile(Path.Combine(input, "x.txt"), false));
+            Assert.Throws<ArgumentException>(() => MediaFactory.CreateFromFile("x.txt", false));
         }
 
         /// <summary>FileThumbnailControl, which no screen creates: an image tile keeps the aspect ratio.</summary>

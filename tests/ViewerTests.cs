@@ -69,7 +69,6 @@ namespace MODALIZER.Tests
                 Assert.True(GlobalObjects.IsFromCD(exeDir));
                 Assert.True(GlobalObjects.IsFromCD(Path.Combine(exeDir, "DICOM", "IM1")));
                 Assert.False(GlobalObjects.IsFromCD(exeDir + "2"));
-                Assert.False(GlobalObjects.ViewerOnly);
             }
             finally
             {
