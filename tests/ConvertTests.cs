@@ -29,12 +29,7 @@ namespace MODALIZER.Tests
                 start.Show();
                 start.OpenConvertForm();
                 Control completed = start.Controls.Find("btnSelectFiles", true)[0];
-                Stopwatch sw = Stopwatch.StartNew();
-                while (!completed.Visible && sw.Elapsed.TotalSeconds < 60)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(20);
-                }
+                TestSetup.WaitFor(() => completed.Visible, 60);
                 Assert.True(completed.Visible);
 
                 string dcm = Assert.Single(Directory.GetFiles(pi.OutputPath, "*.dcm", SearchOption.AllDirectories));

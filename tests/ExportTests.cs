@@ -65,11 +65,7 @@ namespace MODALIZER.Tests
             // The same button cancels while burning.
             if (cancel)
                 btnBurn.PerformClick();
-            for (int i = 0; i < 3000 && BurnWorker.IsBurning; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            TestSetup.WaitFor(() => !BurnWorker.IsBurning, 30);
             Assert.False(BurnWorker.IsBurning);
             return Field<Label>(form, "labelStatusText").Text;
         }

@@ -53,14 +53,14 @@ namespace MODALIZER.Tests
                 start.Show();
                 ((Button)start.Controls.Find("btnWorklist", true)[0]).PerformClick();
                 DataGridView grid = (DataGridView)start.Controls.Find("dgvRP", true)[0];
-                WaitFor(() => grid.Rows.Count > 0);
+                TestSetup.WaitFor(() => grid.Rows.Count > 0, 60);
                 grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => ((MWQueryEntry)r.DataBoundItem).PatientID == "PID001").Cells[0];
                 // The grid goes on after its double-click opened the convert page.
                 typeof(DataGridView).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
                 Assert.Contains("Received N-CREATE-RSP (to 1, status 0x0000)", MppsLog());
                 // "Procedure completed" is the designer's btnSelectFiles.
                 Control done = start.Controls.Find("btnSelectFiles", true)[0];
-                WaitFor(() => done.Visible);
+                TestSetup.WaitFor(() => done.Visible, 60);
                 ((Button)done).PerformClick();
             });
 
@@ -146,16 +146,6 @@ namespace MODALIZER.Tests
         {
             using (StartForm start = new StartForm())
                 return TestSetup.ShownMessage(() => job(start));
-        }
-
-        static void WaitFor(Func<bool> condition)
-        {
-            DateTime end = DateTime.Now.AddSeconds(60);
-            while (!condition() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
         }
 
         static string Status(ProcedureInfo pi)

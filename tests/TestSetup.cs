@@ -78,6 +78,17 @@ namespace MODALIZER.Tests
             return parent.Controls.OfType<Button>().Concat(parent.Controls.Cast<Control>().SelectMany(Buttons));
         }
 
+        /// <summary>Pumps messages until the condition holds or the seconds have passed.</summary>
+        public static void WaitFor(Func<bool> condition, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
         /// <summary>An empty folder under the temp folder.</summary>
         public static string Scratch(string name)
         {

@@ -107,12 +107,7 @@ namespace MODALIZER.Tests
         static List<MWQueryEntry> WaitForQuery(ModalityWorkListForm form)
         {
             FieldInfo task = typeof(ModalityWorkListForm).GetField("_queryTask", BindingFlags.NonPublic | BindingFlags.Instance);
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (task.GetValue(form) != null && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
+            TestSetup.WaitFor(() => task.GetValue(form) == null, 20);
             Assert.Null(task.GetValue(form));
             return (Find<DataGridView>(form, "dgvRP").DataSource as List<MWQueryEntry>) ?? new List<MWQueryEntry>();
         }
