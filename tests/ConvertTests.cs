@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Reflection;
 using System.Windows.Forms;
 using DICOMCommon;
 using DICOMIZER;
@@ -76,21 +77,28 @@ namespace MODALIZER.Tests
         [Fact]
         public void PdfAndVideoGetTheirObjectsWithTemplatesAndUnicode()
         {
+            TestSetup.Start();
             string input = TestSetup.Scratch("MixedIn");
             string pdf = Path.Combine(input, "report.pdf");
             File.WriteAllText(pdf, "%PDF-1.1\n%%EOF\n");
+            // 23 minutes and 20 seconds at 25 fps: 35000 frames, more than a short holds.
             string video = Path.Combine(input, "clip.mp4");
             Process ffmpeg = Process.Start(new ProcessStartInfo("ffmpeg",
-                "-v error -f lavfi -i testsrc=size=64x48:rate=25 -t 1 -pix_fmt yuv420p -c:v libx264 \"" + video + "\"") { UseShellExecute = false });
+                "-v error -f lavfi -i color=c=steelblue:size=64x48:rate=25 -t 1400 -pix_fmt yuv420p -c:v libx264 -preset ultrafast \"" + video + "\"") { UseShellExecute = false });
             ffmpeg.WaitForExit();
             Assert.Equal(0, ffmpeg.ExitCode);
 
             ScheduledProcedure sp = NewProcedure("ИВАНОВ^ИВАН", true);
             sp.AddMedia(MediaFactory.CreateFromFile(MakeImage(input, "a.jpg", 64, 48, ImageFormat.Jpeg), true));
             sp.AddMedia(MediaFactory.CreateFromFile(pdf, true));
-            VideoMedia vm = (VideoMedia)MediaFactory.CreateFromFile(video, true);
-            vm.SetVideoProperties(40, 48, 64, 25, 1, 1, VideoFormat.MPEG4);
-            sp.AddMedia(vm);
+            // The convert page reads the video's properties with the media player.
+            GlobalObjects.CurrentProcedure = sp;
+            using (ConvertForm convert = new ConvertForm(null))
+            {
+                BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                typeof(ConvertForm).GetMethod("CreateMediaPlayer", flags).Invoke(convert, null);
+                typeof(ConvertForm).GetMethod("AddFileToList", flags).Invoke(convert, new object[] { video });
+            }
 
             ConversionParameters p = Parameters(TestSetup.Scratch("MixedOut"));
             p.useUnicode = true;
@@ -120,7 +128,8 @@ namespace MODALIZER.Tests
 
             DCXOBJClass videoObj = bySOPClass["1.2.840.10008.5.1.4.1.1.77.1.4.1"];
             Assert.Equal("1.2.840.10008.1.2.4.102", videoObj.TransferSyntax);
-            Assert.Equal("25", Value(videoObj, 0x00280008));
+            Assert.Equal("35000", Value(videoObj, 0x00280008));
+            Assert.Equal("40", Value(videoObj, 0x00181063));
             Assert.Equal((File.ReadAllBytes(video).Length + 1) & ~1, videoObj.getElementByTag(0x7FE00010).Fragments[1].Length);
         }
 

@@ -50,7 +50,7 @@ namespace DICOMCommon
     {
         public short width;
         public short Height;
-        public short NumberOfFrames;
+        public int NumberOfFrames;
         public short FrameDurationMiliSec;
         public short PixelAspectRatioX;
         public short PixelAspectRatioY;
@@ -66,7 +66,7 @@ namespace DICOMCommon
             Type = MediaTypes.Video;
         }
 
-        public void SetVideoProperties(short frameDuration, short height, short width, short frames, short aspectX, short aspectY, VideoFormat format)
+        public void SetVideoProperties(short frameDuration, short height, short width, int frames, short aspectX, short aspectY, VideoFormat format)
         {
             VIDEO_PROPS.FrameDurationMiliSec = frameDuration;
             VIDEO_PROPS.Height = height;

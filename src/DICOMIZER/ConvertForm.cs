@@ -243,10 +243,11 @@ namespace DICOMIZER
 
             if (_MyMedia.Type == MediaTypes.Video)
             {
+                WindowsMediaPlayer wmp = null;
                 try
                 {
                     VideoMedia _VideoMedia = _MyMedia as VideoMedia;
-                    WindowsMediaPlayer wmp = new WMPLib.WindowsMediaPlayerClass();
+                    wmp = new WMPLib.WindowsMediaPlayerClass();
                     IWMPMedia media = wmp.newMedia(FilePath);
 
                     VideoFormat vf = VideoFormat.MPEG;
@@ -267,15 +268,20 @@ namespace DICOMIZER
                     double duration = Convert.ToDouble(s) * 1000;
                     double framesCount = duration / frameTime;
 
-                    // The short casts truncate. Any parse or player failure lands in the catch,
-                    // and the video is left out of the procedure.
+                    // The casts truncate; the frame count is an int, as a video of 23 minutes at
+                    // 25 fps already has more frames than a short holds. Any parse or player
+                    // failure lands in the catch, and the video is left out of the procedure.
                     _VideoMedia.
                         SetVideoProperties((short)frameTime, Convert.ToInt16(media.getItemInfo("VideoHeight")),
-                        Convert.ToInt16(media.getItemInfo("VideoWidth")), (short)framesCount, Convert.ToInt16(media.getItemInfo("PixelAspectRatioX")), Convert.ToInt16(media.getItemInfo("PixelAspectRatioY")), vf);
+                        Convert.ToInt16(media.getItemInfo("VideoWidth")), (int)framesCount, Convert.ToInt16(media.getItemInfo("PixelAspectRatioX")), Convert.ToInt16(media.getItemInfo("PixelAspectRatioY")), vf);
                 }
                 catch (Exception)
                 {
                     return;
+                }
+                finally
+                {
+                    if (wmp != null && System.Runtime.InteropServices.Marshal.IsComObject(wmp)) System.Runtime.InteropServices.Marshal.ReleaseComObject(wmp);
                 }
             }
             GlobalObjects.CurrentProcedure.AddMedia(_MyMedia);
