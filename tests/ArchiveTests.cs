@@ -185,6 +185,8 @@ namespace MODALIZER.Tests
             dal.UpdateStatus(committed, StudyStatus.Committed);
             dal.UpdateStatus(young, StudyStatus.Committed);
             dal.UpdateStatus(stored, StudyStatus.Stored_Remotely);
+            // A patient/study pair with no row changes nothing.
+            dal.UpdateStatus("NO-SUCH-PATIENT", committed.Study_Instance_UID, StudyStatus.Stored_Remotely);
 
             // DeleteAfter: Never, One Day, One Week, One Month; DeleteIf: Committed Successfully,
             // Stored Successfully, Always (the Settings lists' indexes).

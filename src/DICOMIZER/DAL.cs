@@ -354,14 +354,15 @@ namespace DICOMIZER
 
         /// <summary>
         /// Only the row with the highest Id for the patient and study is updated. If no row
-        /// matches, MAX gives DBNull and Convert.ToInt32 turns it into 0, so the UPDATE targets Id
-        /// 0 and changes nothing.
+        /// matches, MAX gives DBNull, which is taken as 0, so the UPDATE targets Id 0 and changes
+        /// nothing.
         /// </summary>
         public void UpdateStatus(string patId, string StudyUID, StudyStatus newStatus)
         {
-            int lastInsertId = Convert.ToInt32(_SQLDataBase.ExecuteScalar("SELECT  MAX(Id) AS StudyId FROM STUDIES WHERE " +
+            object res = _SQLDataBase.ExecuteScalar("SELECT  MAX(Id) AS StudyId FROM STUDIES WHERE " +
                 "(PatientId = '" + SqlEscape(patId) + "') " +
-                "AND (StudyUID = '" + SqlEscape(StudyUID) + "')"));
+                "AND (StudyUID = '" + SqlEscape(StudyUID) + "')");
+            int lastInsertId = res == null || res.ToString() == "" ? 0 : Convert.ToInt32(res);
 
             _SQLDataBase.ExecuteQuery("UPDATE STUDIES SET Status = " + ((int)newStatus).ToString() + " WHERE " +
                 "(Id = " + lastInsertId.ToString() + ")");
@@ -611,13 +612,14 @@ namespace DICOMIZER
                 {
                     try
                     {
-                        // If the first file cannot be opened, the object keeps its previous
-                        // contents, or stays empty on the first folder. The lookup of 0x00080016
-                        // then throws for an empty object and the outer catch skips the folder.
+                        // If the first file cannot be opened, the object is emptied, so that no
+                        // earlier folder's data is taken. The lookup of 0x00080016 then throws
+                        // for the empty object and the outer catch skips the folder.
                         obj.openFile(allInstances[0]);
                     }
                     catch (Exception)
                     {
+                        obj = new DCXOBJClass();
                         obj.getElementByTag(0x00080016);
                     }
 
@@ -642,8 +644,9 @@ namespace DICOMIZER
                             foreach (string serFolderFile in allInstances)
                             {
                                 // A file belongs to a series when its path contains the series
-                                // folder path.
-                                if (serFolderFile.Contains(serFolder))
+                                // folder path and a separator, so that folder "1.2.3" does not
+                                // take a file of folder "1.2.34".
+                                if (serFolderFile.Contains(serFolder + Path.DirectorySeparatorChar))
                                 {
                                     try
                                     {
