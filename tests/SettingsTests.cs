@@ -17,6 +17,10 @@ namespace MODALIZER.Tests
             new DCXOBJClass().saveFile(template);
             string exapTemplate = Program.config.GetStringValue("PathToEXAPTemplate");
             Program.config.ResetOneSettingValue("TemplatePath", template);
+            Program.config.ResetOneBooleanSettingValue("UseTemplate", true);
+            Program.config.IsUserLevel = false;
+            Program.config.ResetOneSettingValue("TemplatePath", "");
+            Program.config.IsUserLevel = true;
             try
             {
                 using (var form = new GeneralSettings(null))
@@ -27,6 +31,17 @@ namespace MODALIZER.Tests
                     typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(Find<Label>(form, "lblLocalArchive"), new object[] { EventArgs.Empty });
                     Assert.Equal(157, archive.Height);
+
+                    // To the shared level, which has no template, and back: "Use template" stays ticked.
+                    CheckBox userLevel = Find<CheckBox>(form, "cbUserLevel");
+                    Assert.Null(TestSetup.ShownMessage(() => { userLevel.Checked = true; userLevel.Checked = false; userLevel.Checked = true; }));
+                    Assert.True(Find<CheckBox>(form, "cbUseTemplate").Checked);
+
+                    TextBox port = Find<TextBox>(form, "PortEdit");
+                    string storagePort = port.Text;
+                    port.Text = "";
+                    Assert.Equal("C-ECHO was not sent: invalid remote port or timeout.", TestSetup.ShownMessage(() => Find<Button>(form, "btnEcho").PerformClick()));
+                    port.Text = storagePort;
 
                     Find<TextBox>(form, "txtPathToTemplate").Text = "Marker.xml";
                     Find<TextBox>(form, "txtHex1").Text = "0010";
@@ -48,6 +63,7 @@ namespace MODALIZER.Tests
             {
                 Program.config.ResetOneSettingValue("PathToEXAPTemplate", exapTemplate);
                 Program.config.ResetOneSettingValue("TemplatePath", "");
+                Program.config.ResetOneBooleanSettingValue("UseTemplate", false);
                 Program.config.Save();
             }
         }

@@ -121,18 +121,33 @@ namespace DICOMIZER
             // The security settings have to be pushed to the shared security object before the
             // echo, because SendEcho reads them from there rather than from the form's fields.
             Program._DicomSecurity.SetClientSecurity(SecurityType.STORAGE, TargetAEEdit.Text, HostEdit.Text, PortEdit.Text, txtClientCertificate.Text, cmbVerificationMethod.SelectedIndex, txtRemoteCertificate.Text, (StoreLocation)_CurrentCertStore);
-            // UInt16.Parse and int.Parse throw on an empty or non-numeric port or timeout, for
-            // example "" or "70000". Nothing here catches that, so the click fails before any echo
-            // is sent.
-            SendEcho("LastEchoToStorageServer.log", LocalAEEdit.Text, TargetAEEdit.Text, HostEdit.Text, UInt16.Parse(PortEdit.Text), int.Parse(txtStorageTimeout.Text), chbUseSecureNetwork.Checked, btnEcho, SecurityType.STORAGE);
+            // An empty or non-numeric port or timeout, for example "" or "70000", sends no echo
+            // and is reported.
+            UInt16 port;
+            int timeout;
+            if (!UInt16.TryParse(PortEdit.Text, out port) || !int.TryParse(txtStorageTimeout.Text, out timeout))
+            {
+                MessageForm mf = new MessageForm("C-ECHO was not sent: invalid remote port or timeout.", MessageType.Error, MessageButtons.OK, "");
+                mf.ShowDialog(this);
+                return;
+            }
+            SendEcho("LastEchoToStorageServer.log", LocalAEEdit.Text, TargetAEEdit.Text, HostEdit.Text, port, timeout, chbUseSecureNetwork.Checked, btnEcho, SecurityType.STORAGE);
         }
 
         private void btnMWEcho_Click(object sender, EventArgs e)
         {
             Program._DicomSecurity.SetClientSecurity(SecurityType.MWL, txtMWTargetAE.Text, txtMWHost.Text, txtMWPort.Text, txtMWClientCertificate.Text, cmbMWLVerificationMethod.SelectedIndex, txtMWLRemoteCertificate.Text, (StoreLocation)_CurrentMWLCertStore);
-            // The worklist timeout box has no default text. It must hold a number before this
-            // parse runs.
-            SendEcho("LastEchoToWorklistServer.log", txtMWLocalAE.Text, txtMWTargetAE.Text, txtMWHost.Text, UInt16.Parse(txtMWPort.Text), int.Parse(txtWorklistTimeout.Text), chbMWUseSecureNetwork.Checked, btnMWEcho, SecurityType.MWL);
+            // The worklist timeout box has no default text. Without a number in it, or in the
+            // port, no echo is sent and this is reported.
+            UInt16 port;
+            int timeout;
+            if (!UInt16.TryParse(txtMWPort.Text, out port) || !int.TryParse(txtWorklistTimeout.Text, out timeout))
+            {
+                MessageForm mf = new MessageForm("C-ECHO was not sent: invalid remote port or timeout.", MessageType.Error, MessageButtons.OK, "");
+                mf.ShowDialog(this);
+                return;
+            }
+            SendEcho("LastEchoToWorklistServer.log", txtMWLocalAE.Text, txtMWTargetAE.Text, txtMWHost.Text, port, timeout, chbMWUseSecureNetwork.Checked, btnMWEcho, SecurityType.MWL);
         }
 
         /// <summary>
@@ -191,13 +206,16 @@ namespace DICOMIZER
         /// <summary>
         /// The handlers are detached first because setting the checkbox and combo values would
         /// otherwise fire their handlers. The user-level handler would save and reload again; the
-        /// template-type handler would swap the template in mid-load.
+        /// template-type handler would swap the template in mid-load; the "Use template" handler
+        /// would untick a saved true while the template path is not loaded yet (LoadOneTemplate
+        /// attaches it again).
         /// </summary>
         private void LoadConfiguration()
         {
             //Remove the event handler so all setting will not be dumped anywhere :)
             cbUserLevel.CheckedChanged -= new EventHandler(cbUserLevel_CheckedChanged);
             cmbTemplateType.SelectedIndexChanged -= new EventHandler(cmbTemplateType_SelectedIndexChanged);
+            cbUseTemplate.CheckedChanged -= new EventHandler(cbUseTemplate_CheckedChanged);
 
             cbAutomaticMPPS.Checked = Program.config.GetBooleanValue("AutomaticMPPS");
             chbForToday.Checked = Program.config.GetBooleanValue("MWForToday");
@@ -682,9 +700,9 @@ namespace DICOMIZER
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 string FileExt = Path.GetExtension(openFileDialog1.FileName);
-                // Checks that the extension contains the text "exe" or "bat". Anything else is
-                // silently ignored, since the filter can be bypassed by typing a name.
-                if (FileExt.Contains("exe") || FileExt.Contains("bat"))
+                // Checks that the extension contains the text "exe" or "bat", in any case. Anything
+                // else is silently ignored, since the filter can be bypassed by typing a name.
+                if (FileExt.ToLower().Contains("exe") || FileExt.ToLower().Contains("bat"))
                 {
                     txtEXAPApplication.Text = openFileDialog1.FileName;
                 }
