@@ -36,6 +36,19 @@ namespace MODALIZER.Tests
             Assert.Equal(marker, reloaded.GetStringValue("StationMarker"));
             reloaded.IsUserLevel = false;
             Assert.False(reloaded.IsKeyExists("StationMarker"));
+
+            // A copy that can't be written (a folder stands in its place) is reported, not thrown.
+            File.Delete(userCopy);
+            Directory.CreateDirectory(userCopy);
+            try
+            {
+                new ConfigurationHandler(TestSetup.ExePath, out error);
+                Assert.Contains("can not be created.", error);
+            }
+            finally
+            {
+                Directory.Delete(userCopy);
+            }
         }
     }
 }

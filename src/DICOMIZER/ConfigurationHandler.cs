@@ -151,7 +151,7 @@ namespace DICOMIZER
 		/// Opens the per-user (ApplicationData) or shared (CommonApplicationData) copy of the
 		/// config file, creating the folder if needed. If the copy is missing or fails to open, the
 		/// executable's own config is saved to that path and reopened. Returns any error text from
-		/// the upgrade step.
+		/// that copy or from the upgrade step.
 		/// </summary>
 		private string LoadConfigFile(bool UserLevel)
 		{
@@ -214,8 +214,10 @@ namespace DICOMIZER
 						appConfig = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);
 					}
 				}
-				catch (Exception)
+				catch (Exception ex)
 				{
+					// Without a copy there is no configuration to upgrade or use.
+					return "Your configuration file " + path + " can not be created.\r\n" + ex.Message + "\r\n";
 				}
 			}
 
