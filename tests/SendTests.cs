@@ -53,8 +53,9 @@ namespace MODALIZER.Tests
                 start.Show();
                 ((Button)start.Controls.Find("btnWorklist", true)[0]).PerformClick();
                 DataGridView grid = (DataGridView)start.Controls.Find("dgvRP", true)[0];
-                TestSetup.WaitFor(() => grid.Rows.Count > 0, 60);
-                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => ((MWQueryEntry)r.DataBoundItem).PatientID == "PID001").Cells[0];
+                Func<DataGridViewRow> doe = () => grid.Rows.Cast<DataGridViewRow>().SingleOrDefault(r => ((MWQueryEntry)r.DataBoundItem).PatientID == "PID001");
+                TestSetup.WaitFor(() => doe() != null, 60);
+                grid.CurrentCell = doe().Cells[0];
                 // The grid goes on after its double-click opened the convert page.
                 typeof(DataGridView).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
                 Assert.Contains("Received N-CREATE-RSP (to 1, status 0x0000)", MppsLog());

@@ -20,8 +20,10 @@ namespace MODALIZER.Tests
             TestSetup.Start();
             using (var form = new ModalityWorkListForm(null))
             {
-                // Load runs the query without the advanced filter.
+                // Load runs the query without the advanced filter; a search while it runs lists
+                // only its own entries.
                 form.Show();
+                Find<Button>(form, "btnRunQuery").PerformClick();
                 List<MWQueryEntry> rows = WaitForQuery(form);
                 Assert.True(rows.Count >= 3);
                 MWQueryEntry doe = rows.Single(r => r.PatientID == "PID001");

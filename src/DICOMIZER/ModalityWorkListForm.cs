@@ -130,8 +130,8 @@ namespace DICOMIZER
         public void Next()
         {
             // If the parent reports a template problem, nothing is built and the wizard stays on
-            // this screen.
-            if (_parForm.CheckTemplate() == false) // do not open next form if template problem exists
+            // this screen. Without a parent there is no template to check.
+            if (_parForm != null && _parForm.CheckTemplate() == false) // do not open next form if template problem exists
             {
                 return;
             }
@@ -346,6 +346,9 @@ namespace DICOMIZER
             dgvRP.DataSource = null;
             RecordsList.Clear();
             _QueryCanceled = false;
+            // A query that still runs is detached, so its later records do not reach the new list.
+            if (_MWQuery != null)
+                _MWQuery.MWQueryResultUpdatingHookHandler -= query_QueryResultUpdatingHandler;
             _MWQuery = BuildMWQuery(AdvancedFilter);
             // The handler is attached to the new query object, so only records from the current
             // query reach the grid.
@@ -362,21 +365,23 @@ namespace DICOMIZER
             OnQueryStarted();
             query.Run(Program.config.GetIntegerValue("MWTimeout"),Program.config.GetStringValue("MWLocalAEEdit"), Program.config.GetStringValue("MWTargetAEEdit"),
             Program.config.GetStringValue("MWHostEdit"), Program.config.GetUshortValue("MWPortEdit"), @"LastWorklistQuery1.log", Program.config.GetBooleanValue("MWUseTLS"), Program._DicomSecurity);
-            OnQueryEnded();
+            OnQueryEnded(query);
         }
 
         private void OnQueryStarted()
         {
         }
 
-        private void OnQueryEnded()
+        private void OnQueryEnded(MWQuery query)
         {
             DoUiStuff(() =>
             {
-                if (_MWQuery.WasCanceled())
+                if (query.WasCanceled())
                     MessageBox.Show("Query Canceled");
-                // Clearing the task reference marks that no query is running any more.
-                _queryTask = null;
+                // Clearing the task reference marks that no query is running any more; a query
+                // that a newer one replaced leaves it to that one.
+                if (query == _MWQuery)
+                    _queryTask = null;
             });
         }
 
