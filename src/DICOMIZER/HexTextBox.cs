@@ -35,7 +35,7 @@ namespace DICOMIZER
 		public HorizontalAlignment TextAlignment
 		{
 			get { return txtHex1.TextAlign; }
-			set { txtHex1.TextAlign = value; }
+			set { txtHex1.TextAlign = value; txtHex2.TextAlign = value; }
 		}
 		#endregion
 
