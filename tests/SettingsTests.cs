@@ -40,7 +40,7 @@ namespace MODALIZER.Tests
                     TextBox port = Find<TextBox>(form, "PortEdit");
                     string storagePort = port.Text;
                     port.Text = "";
-                    Assert.Equal("C-ECHO was not sent: invalid remote port or timeout.", TestSetup.ShownMessage(() => Find<Button>(form, "btnEcho").PerformClick()));
+                    Assert.Equal("C-ECHO failed.\r\nInvalid remote port or timeout.", TestSetup.ShownMessage(() => Find<Button>(form, "btnEcho").PerformClick()));
                     port.Text = storagePort;
 
                     Find<TextBox>(form, "txtPathToTemplate").Text = "Marker.xml";

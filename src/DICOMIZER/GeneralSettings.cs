@@ -102,10 +102,16 @@ namespace DICOMIZER
         /// On failure the button shows image 1 (red) and an error dialog; on success it shows image
         /// 0 (green). An empty result string means success.
         /// </summary>
-        private void SendEcho(string LogName, string LocalAE, string TargetAE, string Host, UInt16 Port, int TimeOut, bool UseTLS, Button echoBtn, DICOMCommon.SecurityType pSecType)
+        private void SendEcho(string LogName, string LocalAE, string TargetAE, string Host, string Port, string TimeOut, bool UseTLS, Button echoBtn, DICOMCommon.SecurityType pSecType)
         {
             Cursor = Cursors.WaitCursor;
-            string res = Echo.SendEcho(LogName, LocalAE, TargetAE, Host, Port, TimeOut, UseTLS, Program._DicomSecurity, pSecType);
+            // An empty or non-numeric port or timeout, for example "" or "70000", sends no echo and
+            // fails like one.
+            UInt16 port;
+            int timeout;
+            string res = UInt16.TryParse(Port, out port) && int.TryParse(TimeOut, out timeout)
+                ? Echo.SendEcho(LogName, LocalAE, TargetAE, Host, port, timeout, UseTLS, Program._DicomSecurity, pSecType)
+                : "Invalid remote port or timeout.";
             if (res != string.Empty)
             {
                 echoBtn.ImageIndex = 1;
@@ -121,33 +127,14 @@ namespace DICOMIZER
             // The security settings have to be pushed to the shared security object before the
             // echo, because SendEcho reads them from there rather than from the form's fields.
             Program._DicomSecurity.SetClientSecurity(SecurityType.STORAGE, TargetAEEdit.Text, HostEdit.Text, PortEdit.Text, txtClientCertificate.Text, cmbVerificationMethod.SelectedIndex, txtRemoteCertificate.Text, (StoreLocation)_CurrentCertStore);
-            // An empty or non-numeric port or timeout, for example "" or "70000", sends no echo
-            // and is reported.
-            UInt16 port;
-            int timeout;
-            if (!UInt16.TryParse(PortEdit.Text, out port) || !int.TryParse(txtStorageTimeout.Text, out timeout))
-            {
-                MessageForm mf = new MessageForm("C-ECHO was not sent: invalid remote port or timeout.", MessageType.Error, MessageButtons.OK, "");
-                mf.ShowDialog(this);
-                return;
-            }
-            SendEcho("LastEchoToStorageServer.log", LocalAEEdit.Text, TargetAEEdit.Text, HostEdit.Text, port, timeout, chbUseSecureNetwork.Checked, btnEcho, SecurityType.STORAGE);
+            SendEcho("LastEchoToStorageServer.log", LocalAEEdit.Text, TargetAEEdit.Text, HostEdit.Text, PortEdit.Text, txtStorageTimeout.Text, chbUseSecureNetwork.Checked, btnEcho, SecurityType.STORAGE);
         }
 
         private void btnMWEcho_Click(object sender, EventArgs e)
         {
             Program._DicomSecurity.SetClientSecurity(SecurityType.MWL, txtMWTargetAE.Text, txtMWHost.Text, txtMWPort.Text, txtMWClientCertificate.Text, cmbMWLVerificationMethod.SelectedIndex, txtMWLRemoteCertificate.Text, (StoreLocation)_CurrentMWLCertStore);
-            // The worklist timeout box has no default text. Without a number in it, or in the
-            // port, no echo is sent and this is reported.
-            UInt16 port;
-            int timeout;
-            if (!UInt16.TryParse(txtMWPort.Text, out port) || !int.TryParse(txtWorklistTimeout.Text, out timeout))
-            {
-                MessageForm mf = new MessageForm("C-ECHO was not sent: invalid remote port or timeout.", MessageType.Error, MessageButtons.OK, "");
-                mf.ShowDialog(this);
-                return;
-            }
-            SendEcho("LastEchoToWorklistServer.log", txtMWLocalAE.Text, txtMWTargetAE.Text, txtMWHost.Text, port, timeout, chbMWUseSecureNetwork.Checked, btnMWEcho, SecurityType.MWL);
+            // The worklist timeout box has no default text; without a number in it the echo fails.
+            SendEcho("LastEchoToWorklistServer.log", txtMWLocalAE.Text, txtMWTargetAE.Text, txtMWHost.Text, txtMWPort.Text, txtWorklistTimeout.Text, chbMWUseSecureNetwork.Checked, btnMWEcho, SecurityType.MWL);
         }
 
         /// <summary>
@@ -699,10 +686,10 @@ namespace DICOMIZER
             openFileDialog1.Filter = "Executable files | *.exe; *.bat";
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                string FileExt = Path.GetExtension(openFileDialog1.FileName);
+                string FileExt = Path.GetExtension(openFileDialog1.FileName).ToLower();
                 // Checks that the extension contains the text "exe" or "bat", in any case. Anything
                 // else is silently ignored, since the filter can be bypassed by typing a name.
-                if (FileExt.ToLower().Contains("exe") || FileExt.ToLower().Contains("bat"))
+                if (FileExt.Contains("exe") || FileExt.Contains("bat"))
                 {
                     txtEXAPApplication.Text = openFileDialog1.FileName;
                 }
