@@ -115,12 +115,11 @@ namespace DICOMIZER
 			Refresh();
 
             string outputPath = Program.GetLocalArchivePath();
-            ConversionFormat convFormat = ConversionFormat.dcmFF;
             ConversionParameters parameters = new ConversionParameters();
             try
             {
                 parameters.conversionAction = ConversionAction.Export;
-                parameters.convFormat = convFormat;
+                parameters.convFormat = ConversionFormat.dcmFF;
                 parameters.compressionQuality = 100;
                 parameters.repFormat = ReportFormat.Basic;
                 parameters.outputFolder = outputPath;
@@ -235,7 +234,7 @@ namespace DICOMIZER
 
             // Video needs the player to read its properties, so videos are skipped when the player
             // could not be created.
-            if (!IsMediaPlayerAvailable & isVideo)
+            if (!IsMediaPlayerAvailable && isVideo)
             {
                 return;
             }
@@ -256,11 +255,11 @@ namespace DICOMIZER
 
                     string s = media.getItemInfo("Framerate");
 
-                    double num1000 = Convert.ToDouble(s);
+                    double frameRate = Convert.ToDouble(s);
                     // Worked example: a "Framerate" of 25000 gives 1000/25000*1000 = 40, which is
                     // passed on as the frame time; MidpointRounding.ToEven applies only to exact
                     // halves.
-                    double frameTime = Math.Round(1000.0 / num1000 * 1000.0, MidpointRounding.ToEven);
+                    double frameTime = Math.Round(1000.0 / frameRate * 1000.0, MidpointRounding.ToEven);
 
                     s = media.getItemInfo("duration");
                     // Duration is read as seconds and scaled by 1000. For example, 10 s gives
@@ -408,13 +407,13 @@ namespace DICOMIZER
         /// </summary>
         private void ConvertForm_Resize(object sender, EventArgs e)
         {
-            int Left = (this.Width - btnSelectFiles.Width) / 2;
-            btnSelectFiles.Left = Left;
-            btnCancel.Left = Left;
-            btnDone.Left = Left;
+            int buttonLeft = (this.Width - btnSelectFiles.Width) / 2;
+            btnSelectFiles.Left = buttonLeft;
+            btnCancel.Left = buttonLeft;
+            btnDone.Left = buttonLeft;
 
-            int Top = (this.Height - (btnSelectFiles.Height * 3 + 40)) / 2;
-            btnSelectFiles.Top = Top;
+            int buttonTop = (this.Height - (btnSelectFiles.Height * 3 + 40)) / 2;
+            btnSelectFiles.Top = buttonTop;
             btnCancel.Top = btnSelectFiles.Top + btnSelectFiles.Height + 20;
             btnDone.Top = btnCancel.Top + btnCancel.Height + 20;
 
