@@ -32,13 +32,11 @@ namespace DICOMIZER
                  "(" + ((int)newSet.ActionType).ToString() + ",'" + _SQLDataBase.BuildDateToSQL(newSet.OpenDate) + "','" + SqlEscape(newSet.Path) + "')");
             // The new set id is read back as the largest set_id, not from the insert itself. This
             // holds only if no other writer inserts into HISTORY_SET between the two statements.
-            // Convert.ToInt32 never returns null, so the "?? -1" never applies.
-            newSet.SetId = (int?)Convert.ToInt32(_SQLDataBase.ExecuteScalar("SELECT  MAX(set_id) FROM HISTORY_SET")) ?? -1;
+            newSet.SetId = Convert.ToInt32(_SQLDataBase.ExecuteScalar("SELECT  MAX(set_id) FROM HISTORY_SET"));
         }
 
         public int InsertNewHistoryItem(HistoryItem newItem)
         {
-            int indexToInsert = -1;
             // The item's OpenDate is overwritten with the current time, so any date the caller set
             // is discarded and the stored creation_time is always the moment of insert.
             newItem.OpenDate = DateTime.Now;
@@ -81,11 +79,11 @@ namespace DICOMIZER
               "'" + SqlEscape(newItem.Path) + "'," +
               "" + newItem.SetId.ToString() + ")");
             // The new action id is read back as the largest action_id, with the same single-writer
-            // assumption as for history sets. The method returns the untouched -1, not this id;
+            // assumption as for history sets. The method returns -1, not this id;
             // callers must read ActionId from the item.
-            newItem.ActionId = (int?)Convert.ToInt32(_SQLDataBase.ExecuteScalar("SELECT MAX(action_id) FROM HISTORY")) ?? -1;
+            newItem.ActionId = Convert.ToInt32(_SQLDataBase.ExecuteScalar("SELECT MAX(action_id) FROM HISTORY"));
 
-            return indexToInsert;
+            return -1;
         }
 
         /// <summary>
@@ -376,12 +374,12 @@ namespace DICOMIZER
         public void DeleteStudyFolder(string Study_Instance_UID)
         {
             string archivePath = Program.GetLocalArchivePath();
-            string foldrPath = Path.Combine(archivePath, Study_Instance_UID);
-            if (Directory.Exists(foldrPath) && IsPathInside(archivePath, foldrPath))
+            string folderPath = Path.Combine(archivePath, Study_Instance_UID);
+            if (Directory.Exists(folderPath) && IsPathInside(archivePath, folderPath))
             {
                 try
                 {
-                    Directory.Delete(foldrPath, true);
+                    Directory.Delete(folderPath, true);
                 }
                 catch (Exception) { }
             }
@@ -706,22 +704,22 @@ namespace DICOMIZER
             //Continue DeleteAfter pocessing
             foreach (ArchiveItem ai in allRows)
             {
-                int daysBeforeCreate = (DateTime.Now - ai.CreationDate).Days;
-                bool actMode = false;
+                int ageInDays = (DateTime.Now - ai.CreationDate).Days;
+                bool actByAge = false;
                 switch (mode)
                 {
-                    case DeleteAfterMode.OneDay: actMode = daysBeforeCreate > 1;
+                    case DeleteAfterMode.OneDay: actByAge = ageInDays > 1;
                         break;
-                    case DeleteAfterMode.OneWeek: actMode = daysBeforeCreate > 7;
+                    case DeleteAfterMode.OneWeek: actByAge = ageInDays > 7;
                         break;
-                    case DeleteAfterMode.OneMonth: actMode = daysBeforeCreate > 30;
+                    case DeleteAfterMode.OneMonth: actByAge = ageInDays > 30;
                         break;
                     default:
                         break;
                 }
 
                 // check by status:
-                if (!actMode) continue;
+                if (!actByAge) continue;
                 else
                 {
                     bool actByStatus = false;
@@ -780,10 +778,10 @@ namespace DICOMIZER
         /// </summary>
         ArchiveItem InsertStudyFromDICOM(DCXOBJ obj, string Modalities, string BodyParts, int SerNum, int InstNum)
         {
-            bool isMirth = DCXFunctions.GetElementValueAsString(obj, 0x00080005, false).Contains("192");
+            bool utf8 = DCXFunctions.GetElementValueAsString(obj, 0x00080005, false).Contains("192");
             ArchiveItem newItem = new ArchiveItem(-1,                                                    // id
-            DCXFunctions.GetElementValueAsString(obj, 0x00100020, isMirth),// Patient_ID
-            DCXFunctions.GetElementValueAsString(obj, 0x00100010, isMirth),// Patient_Name
+            DCXFunctions.GetElementValueAsString(obj, 0x00100020, utf8),// Patient_ID
+            DCXFunctions.GetElementValueAsString(obj, 0x00100010, utf8),// Patient_Name
             DCXFunctions.GetElementValueAsString(obj, 0x00100040, false),    // Patient_Sex
             DCXFunctions.GetElementValueAsString(obj, 0x00100030, false),    // Patient_Birth_Date
             DCXFunctions.GetElementValueAsString(obj, 0x0020000D, false),    // Study_Instance_UID
@@ -794,10 +792,10 @@ namespace DICOMIZER
             "",                                         //AETitle
             "",                                         //Host
             -1,                                        // Port
-            DCXFunctions.GetElementValueAsString(obj, 0x00080080, isMirth),// Institution_Name
+            DCXFunctions.GetElementValueAsString(obj, 0x00080080, utf8),// Institution_Name
             SerNum,                                    // Series_Num
             InstNum,                                    // Images_Num,
-            DCXFunctions.GetElementValueAsString(obj, 0x00081030, isMirth),// StudyDescription
+            DCXFunctions.GetElementValueAsString(obj, 0x00081030, utf8),// StudyDescription
             Modalities,                                 // ModalitiesInStudy
             BodyParts);                                 // BodyPartExamined
 
