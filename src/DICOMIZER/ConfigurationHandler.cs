@@ -156,20 +156,19 @@ namespace DICOMIZER
 		private string LoadConfigFile(bool UserLevel)
 		{
 			string path = System.Environment.GetFolderPath(UserLevel ? System.Environment.SpecialFolder.ApplicationData : System.Environment.SpecialFolder.CommonApplicationData);
-            string company = "Company";
-            company = "DALVONEX";
+            string company = "DALVONEX";
 			path += @"\" + company+ @"\";
 			if (!Directory.Exists(path))
 				Directory.CreateDirectory(path);
 
 			FileInfo fi = new FileInfo(ExecutablePath);
-			string ExeWithoutExt = fi.Name;
-			string ExePath = fi.DirectoryName;
+			string exeFileName = fi.Name;
+			string exeFolder = fi.DirectoryName;
 
 			// The file name is the full executable name plus ".config", so "app.exe" maps to
 			// "app.exe.config".
-			path += ExeWithoutExt + @".config";
-			bool CreateNewUserFile = true;
+			path += exeFileName + @".config";
+			bool existingFileOpened = true;
 			ExeConfigurationFileMap fileMap = new ExeConfigurationFileMap();
 			fileMap.ExeConfigFilename = path;
 
@@ -188,23 +187,21 @@ namespace DICOMIZER
 				}
 				catch (Exception)
 				{
-					CreateNewUserFile = false;
+					existingFileOpened = false;
 				}
 			}
 			else
-				CreateNewUserFile = false;
+				existingFileOpened = false;
 
-			// This flag is false exactly when the file must be created from the executable's
-			// config, so its name reads opposite to its use.
-			if (!CreateNewUserFile)
+			if (!existingFileOpened)
 			{
 				try
 				{
-					string exeConfigFileName = Path.Combine(ExePath, ExeWithoutExt);
-					Configuration config1 = ConfigurationManager.OpenExeConfiguration(exeConfigFileName);
+					string exeFilePath = Path.Combine(exeFolder, exeFileName);
+					Configuration exeConfig = ConfigurationManager.OpenExeConfiguration(exeFilePath);
 					// Full: Mono writes only modified sections otherwise, so the copy would lose the
 					// executable's defaults.
-					config1.SaveAs(path, ConfigurationSaveMode.Full);
+					exeConfig.SaveAs(path, ConfigurationSaveMode.Full);
 					if(UserLevel)
 					{
 						userConfig = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.None);

@@ -51,8 +51,7 @@ namespace DICOMIZER
                 if (System.IO.File.Exists("MODALIZERBuyLink.txt"))
                     BuyLink = System.IO.File.ReadAllText("MODALIZERBuyLink.txt");
 
-                string sCompany = "Company";
-                sCompany = "DALVONEX";
+                string sCompany = "DALVONEX";
                 GlobalObjects.OnStart(sCompany, "MODALIZER");
                 GlobalObjects.LogLevel = LOG_LEVEL.LOG_LEVEL_NONE;
 
@@ -89,7 +88,7 @@ namespace DICOMIZER
                 // CompactFailMessage and DataBaseAvailable may still be unset when StartForm first
                 // reads them; a start with a path waits for it, as its viewer records the opening
                 // in the history.
-                Task initialCheckings = Task.Factory.StartNewBackgroud(new Action(() => InitialCheckings()));
+                Task initialCheckings = Task.Factory.StartNewBackground(new Action(() => InitialCheckings()));
                 // TLS setup reads config, so it must follow the successful ConfigurationHandler
                 // creation; a missing or false UseTLS key leaves the link without TLS.
                 LoadCertificates();
@@ -140,12 +139,12 @@ namespace DICOMIZER
             }
             catch (Exception ex)
             {
-                Program.CompactFailMessage = ex.Message;
+                CompactFailMessage = ex.Message;
                 GlobalObjects.DataBaseAvailable = false;
             }
             // Database cleanup is attempted only if the history handler was created; either
             // failure disables the database for this run instead of stopping startup.
-            if (Program.CompactFailMessage == "")
+            if (CompactFailMessage == "")
             {
                 try
                 {
@@ -154,7 +153,7 @@ namespace DICOMIZER
                 }
                 catch (Exception ex)
                 {
-                    Program.CompactFailMessage = ex.Message;
+                    CompactFailMessage = ex.Message;
                     GlobalObjects.DataBaseAvailable = false;
                 }
             }
