@@ -88,39 +88,38 @@ namespace DICOMIZER
 				}
 				else //Dicom or JPG
 				{
-					ImageMedia cti = fi as ImageMedia;
-					tt.SetToolTip(this, "Columns: " + cti.Columns +
-								  "\r\nRows: " + cti.Rows +
-								  "\r\nType: " + cti.Type.ToString() +
-								  "\r\nPath: " + cti.Path);
+					ImageMedia imageMedia = fi as ImageMedia;
+					tt.SetToolTip(this, "Columns: " + imageMedia.Columns +
+								  "\r\nRows: " + imageMedia.Rows +
+								  "\r\nType: " + imageMedia.Type.ToString() +
+								  "\r\nPath: " + imageMedia.Path);
 
 					Image im = null; 
 
 					try
 					{
-						 im = Image.FromFile(cti.Path);
-						 int Width = 112;
-						 int Height = 112;
+						 im = Image.FromFile(imageMedia.Path);
+						 int thumbWidth = 112;
+						 int thumbHeight = 112;
 						 // Fits the thumbnail inside 112x112 and keeps the aspect ratio. 512
 						 // columns by 256 rows gives ratio 2 and 112x56. 256 by 512 gives 56x112.
 						 // Zero rows keeps a 112x112 square.
-						 if (Convert.ToDecimal(cti.Rows) > 0)
+						 if (imageMedia.Rows > 0)
 						 {
-							 decimal ratio = Convert.ToDecimal(cti.Columns) / Convert.ToDecimal(cti.Rows);
+							 decimal ratio = Convert.ToDecimal(imageMedia.Columns) / Convert.ToDecimal(imageMedia.Rows);
 							 if (ratio > 1)
 							 {
-								 Height = (int)(Width / ratio);
+								 thumbHeight = (int)(thumbWidth / ratio);
 							 }
 							 else
 							 {
-								 Width = (int)(Height * ratio);
+								 thumbWidth = (int)(thumbHeight * ratio);
 							 }
 						 }
 
 						 // The thumbnail is a separate image, so the source can be disposed in the
 						 // finally block.
-						 Image img = im.GetThumbnailImage(Width, Height, () => false, IntPtr.Zero);
-						 this.BackgroundImage = img;
+						 this.BackgroundImage = im.GetThumbnailImage(thumbWidth, thumbHeight, () => false, IntPtr.Zero);
 					}
 					catch (Exception ex)
 					{

@@ -62,9 +62,9 @@ namespace DICOMIZER
 				{
 					// X8 pads to eight digits: 0x00100020 becomes "0010" and "0020". Zero or
 					// negative values clear both fields.
-					string num = value.ToString("X8");
-					txtHex1.Text = num.Substring(0, 4);
-					txtHex2.Text = num.Substring(4, 4);
+					string hex = value.ToString("X8");
+					txtHex1.Text = hex.Substring(0, 4);
+					txtHex2.Text = hex.Substring(4, 4);
 				}
 				else
 				{
@@ -80,7 +80,6 @@ namespace DICOMIZER
 
 		private void txtHex_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			TextBox t = sender as TextBox;
 			string input = e.KeyChar.ToString();
 			// Control keys such as Backspace always pass through.
 			if (!Char.IsControl(input, 0))

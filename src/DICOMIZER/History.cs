@@ -79,12 +79,12 @@ namespace DICOMIZER
 
 		public HistoryHandler()
 		{
-			int lowest = -1;
-			List<int> ids = _DataLayer.GetByIds(ref lowest);
+			int oldestSetId = -1;
+			List<int> ids = _DataLayer.GetByIds(ref oldestSetId);
 			// At most one set is deleted per construction.
 			if (ids.Count > 20000) // prune the oldest set once more than 20,000 entries exist
 			{
-				_DataLayer.DeleteOldestSet(lowest);
+				_DataLayer.DeleteOldestSet(oldestSetId);
 			}
 
 			_AllHistoryItems = _DataLayer.GetHistory();
