@@ -42,7 +42,7 @@ namespace DICOMIZER
             InitializeComponent();
             // The sections start collapsed, so the layout has to be rebuilt from the top once all
             // panel heights are final.
-            CollapsSection(lblLocalArchive, pnlLocalArchive);
+            CollapseSection(lblLocalArchive, pnlLocalArchive);
             // When there is no database the caption shows a warning. It still collapses and
             // expands on click; only its icon and cursor change.
             if (!GlobalObjects.DataBaseAvailable)
@@ -52,9 +52,9 @@ namespace DICOMIZER
                 lblLocalArchive.Text = "Local Archive Data Base is unavailable on this platform";
                 lblLocalArchive.ForeColor = Color.Red;
             }
-            CollapsSection(lblEXAPConfiguration, pnlEXAPConfiguration);
-            CollapsSection(lblConvertionSettings, pnlConvertionSettings);
-            CollapsSection(lblTemplateCaption, pnlEditTemplate);  
+            CollapseSection(lblEXAPConfiguration, pnlEXAPConfiguration);
+            CollapseSection(lblConvertionSettings, pnlConvertionSettings);
+            CollapseSection(lblTemplateCaption, pnlEditTemplate);  
             RebuildSectionsLayout();
         }
 
@@ -102,7 +102,7 @@ namespace DICOMIZER
         /// On failure the button shows image 1 (red) and an error dialog; on success it shows image
         /// 0 (green). An empty result string means success.
         /// </summary>
-        private void SendEcho(string LogName, string LocalAE, string TargetAE, string Host, string Port, string TimeOut, bool UseTLS, Button echoBtn, DICOMCommon.SecurityType pSecType)
+        private void SendEcho(string LogName, string LocalAE, string TargetAE, string Host, string Port, string TimeOut, bool UseTLS, Button echoBtn, SecurityType pSecType)
         {
             Cursor = Cursors.WaitCursor;
             // An empty or non-numeric port or timeout, for example "" or "70000", sends no echo and
@@ -269,7 +269,7 @@ namespace DICOMIZER
             _SRTemplatePath = Program.config.GetStringValue("SRTemplatePath");
             // This fires no handler because it was detached above. The common path is therefore
             // copied into the text box by hand.
-            cmbTemplateType.SelectedIndex = 0;
+            cmbTemplateType.SelectedIndex = (int)TemplateTypes.Common;
             txtTemplateFile.Text = _CommonTemplatePath;            
             // The unicode flag must be read before LoadOneTemplate, because the template is parsed
             // with this character set setting.
@@ -357,7 +357,7 @@ namespace DICOMIZER
         /// </summary>
         private void LoadOneTemplate()
         {
-            cbUseTemplate.CheckedChanged -= new System.EventHandler(this.cbUseTemplate_CheckedChanged);
+            cbUseTemplate.CheckedChanged -= new EventHandler(cbUseTemplate_CheckedChanged);
             if (txtTemplateFile.Text != string.Empty)
             {
                 // Passing true means a parse failure unticks "Use template" and reports that an
@@ -369,7 +369,7 @@ namespace DICOMIZER
                 dicObjectEdit.ClearList();
             }
             dicObjectEdit.UnselectTags();
-            cbUseTemplate.CheckedChanged += new System.EventHandler(this.cbUseTemplate_CheckedChanged);
+            cbUseTemplate.CheckedChanged += new EventHandler(cbUseTemplate_CheckedChanged);
         }
 
         private void SetDefaultEXAPs(bool SharedFolderOnly)
@@ -585,7 +585,7 @@ namespace DICOMIZER
             LoadConfiguration();
         }
 
-        private void CollapsSection(Label SectionCaption, Panel SectionPanel)
+        private void CollapseSection(Label SectionCaption, Panel SectionPanel)
         {
             SectionCaption.Image = global::DICOMIZER.Properties.Resources.Expand;
             // Height 0 is the collapsed marker that ExpanderClick and OnFormResize test for.
@@ -638,7 +638,7 @@ namespace DICOMIZER
             }
             else
             {
-                CollapsSection(lbl, pnl);
+                CollapseSection(lbl, pnl);
             }
             RebuildSectionsLayout();
         }
@@ -785,13 +785,13 @@ namespace DICOMIZER
             form.Left = loc.X - 400;
             if (form.ShowDialog() == DialogResult.OK)
             {
-                string currentThumbprint = form.CertThumbnail;
+                string currentThumbprint = form.CertThumbprint;
                 if (currentThumbprint != "")
                 {
                     // The thumbprints are kept as a ";"-separated list. The duplicate check is a
                     // case-insensitive substring match, so a thumbprint already contained inside a
                     // longer entry also counts as listed.
-                    if (txtRemoteCertificate.Text.ToUpper().Contains(currentThumbprint.ToUpper()) == false)
+                    if (!txtRemoteCertificate.Text.ToUpper().Contains(currentThumbprint.ToUpper()))
                     {
                         txtRemoteCertificate.Text = txtRemoteCertificate.Text + (txtRemoteCertificate.Text != "" ? ";" : "") + currentThumbprint;
                     }
@@ -811,10 +811,10 @@ namespace DICOMIZER
             form.Left = loc.X - 400;
             if (form.ShowDialog() == DialogResult.OK)
             {
-                string currentThumbprint = form.CertThumbnail;
+                string currentThumbprint = form.CertThumbprint;
                 if (currentThumbprint != "")
                 {
-                    if (txtMWLRemoteCertificate.Text.ToUpper().Contains(currentThumbprint.ToUpper()) == false)
+                    if (!txtMWLRemoteCertificate.Text.ToUpper().Contains(currentThumbprint.ToUpper()))
                     {
                         txtMWLRemoteCertificate.Text = txtMWLRemoteCertificate.Text + (txtMWLRemoteCertificate.Text != "" ? ";" : "") + currentThumbprint;
                     }
@@ -879,22 +879,22 @@ namespace DICOMIZER
             // The Tag holds the StoreLocation number. Switching stores clears both thumbprints,
             // because they were chosen from the other store. Clicking the store that is already
             // selected keeps them.
-            int tempCertStore = Convert.ToInt32(rb.Tag);
-            if (_CurrentCertStore != tempCertStore)
+            int selectedCertStore = Convert.ToInt32(rb.Tag);
+            if (_CurrentCertStore != selectedCertStore)
             {
                 txtRemoteCertificate.Text = "";
                 txtClientCertificate.Text = "";
-                _CurrentCertStore = tempCertStore;
+                _CurrentCertStore = selectedCertStore;
             }
         }
         private void SwitchMWLCertStore(RadioButton rb)
         {
-            int tempCertStore = Convert.ToInt32(rb.Tag);
-            if (_CurrentMWLCertStore != tempCertStore)
+            int selectedCertStore = Convert.ToInt32(rb.Tag);
+            if (_CurrentMWLCertStore != selectedCertStore)
             {
                 txtMWClientCertificate.Text = "";
                 txtMWLRemoteCertificate.Text = "";
-                _CurrentMWLCertStore = tempCertStore;
+                _CurrentMWLCertStore = selectedCertStore;
             }
         }
 

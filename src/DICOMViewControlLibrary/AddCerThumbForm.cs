@@ -19,7 +19,7 @@ namespace DICOMViewControlLibrary
         }
 
         /// <summary>The typed or pasted thumbprint: hex digits only (spaces and copied marks dropped), upper case.</summary>
-        public string CertThumbnail
+        public string CertThumbprint
         {
             get { return new string(txtThumbprint.Text.Where(Uri.IsHexDigit).ToArray()).ToUpperInvariant(); }
         }
