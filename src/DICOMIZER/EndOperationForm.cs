@@ -15,7 +15,7 @@ namespace DICOMIZER
         string DirFolder;
         bool _BurnAvailable;
         bool _IsDICOMDIR;
-        bool _IsRetrive;
+        bool _IsRetrieve;
         bool _IsFULLVersion;
         public bool IsBurning
         {
@@ -24,12 +24,12 @@ namespace DICOMIZER
 
         private StartForm _parForm = null;
 
-        public EndOperationForm(string destFolder, StartForm parForm,bool IsDICOMDIR,bool IsRetrive,string ErrMes)
+        public EndOperationForm(string destFolder, StartForm parForm,bool IsDICOMDIR,bool IsRetrieve,string ErrMes)
         {
             _parForm = parForm;
             DirFolder = destFolder;
             _IsDICOMDIR = IsDICOMDIR;
-            _IsRetrive = IsRetrive;
+            _IsRetrieve = IsRetrieve;
 
             this.SetStyle(ControlStyles.UserPaint, true);
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
@@ -134,16 +134,16 @@ namespace DICOMIZER
         /// </summary>
         private void EndOperationForm_Resize(object sender, EventArgs e)
         {
-            int top = (this.Width - btnSelectFiles.Width) / 2;
-            btnSelectFiles.Left = top;
-            btnDone.Left = top;
-            btnBurn.Left = top;
-            btnCommit.Left = top;
+            int left = (this.Width - btnSelectFiles.Width) / 2;
+            btnSelectFiles.Left = left;
+            btnDone.Left = left;
+            btnBurn.Left = left;
+            btnCommit.Left = left;
 
 
             // The vertical centring assumes three buttons with two 20-pixel gaps, even when Commit
             // adds a fourth.
-            top = (this.Height - (btnSelectFiles.Height * 3 + 40)) / 2;
+            int top = (this.Height - (btnSelectFiles.Height * 3 + 40)) / 2;
             btnBurn.Top = top;
             lblDevices.Left = btnBurn.Left;
             // The device label and combo box sit above the burn button at fixed offsets, and the
@@ -205,7 +205,7 @@ namespace DICOMIZER
 
         private void btnBurn_Click(object sender, EventArgs e)
         {
-            if (_IsRetrive)
+            if (_IsRetrieve)
             {
                 if (_parForm != null)
                 {
@@ -270,9 +270,9 @@ namespace DICOMIZER
 
         void OnBurnWorkerProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            int _progress = 0;
-            labelStatusText.Text = BurnWorker.OnProgressChanged(e, out _progress);
-            statusProgressBar.Value = _progress;
+            int progress = 0;
+            labelStatusText.Text = BurnWorker.OnProgressChanged(e, out progress);
+            statusProgressBar.Value = progress;
             this.Refresh();
         }
 
@@ -304,14 +304,14 @@ namespace DICOMIZER
         {
             IDiscRecorder2 recorder = (IDiscRecorder2)e.ListItem;
             string driveLetters = string.Empty;
-            foreach (string driverLetter in recorder.VolumePathNames)
+            foreach (string driveLetter in recorder.VolumePathNames)
             {
                 // The comma is added only between entries, so a single drive gets none.
                 if (!string.IsNullOrEmpty(driveLetters))
                 {
                     driveLetters += ",";
                 }
-                driveLetters += driverLetter;
+                driveLetters += driveLetter;
             }
 
             e.Value = string.Format("{0} [{1}]", driveLetters, recorder.ProductId);
@@ -348,7 +348,7 @@ namespace DICOMIZER
                 lblDevices.Visible = false;
                 // Retrieved files have no burn option, so the burn button is reused to open them
                 // in the viewer.
-                if (_IsRetrive)
+                if (_IsRetrieve)
                 {
                     btnBurn.Enabled = true;
                     btnBurn.Text = "View files";

@@ -114,11 +114,11 @@ namespace DICOMIZER
         /// controls, including date values whose check box is off, so the date check boxes decide
         /// which dates count.
         /// </summary>
-        private ArchiveFilter? SetFilterValues(bool ApplyFilter)
+        private ArchiveFilter? BuildFilter(bool ApplyFilter)
         {
             if (ApplyFilter)
             {
-                ArchiveFilter filter = new ArchiveFilter
+                return new ArchiveFilter
                 {
                     Patient_Name = txtPatientName.Text,
                     Patient_ID = txtPatientID.Text,
@@ -130,7 +130,6 @@ namespace DICOMIZER
                     checkDateTo = checkDateTo.Checked,
                     dateEndDate = dateEndDate.Value
                 };
-                return filter;
             }
             else
                 return null;
@@ -154,7 +153,7 @@ namespace DICOMIZER
         {
             // The filter is built from the controls before ClearFilterControls runs; reversing the
             // order would send an empty filter even when ApplyFilter is true.
-            _LocalArchiveDataHandler.ReloadAllStudies(this.SetFilterValues(ApplyFilter));
+            _LocalArchiveDataHandler.ReloadAllStudies(this.BuildFilter(ApplyFilter));
             if (!ApplyFilter)
               ClearFilterControls();
             SetPaging();

@@ -131,12 +131,12 @@ namespace DICOMIZER
         {
             // If the parent reports a template problem, nothing is built and the wizard stays on
             // this screen. Without a parent there is no template to check.
-            if (_parForm != null && _parForm.CheckTemplate() == false) // do not open next form if template problem exists
+            if (_parForm != null && !_parForm.CheckTemplate()) // do not open next form if template problem exists
             {
                 return;
             }
 
-            QE = SelectedQueryResylt();
+            QE = SelectedQueryResult();
             if (QE != null)
             {
                 var pi = new ProcedureInfo();
@@ -233,7 +233,7 @@ namespace DICOMIZER
 
             // The entry is read from the current selection each time, so the output reflects the
             // row selected when the menu item was used.
-            MWQueryEntry qe = SelectedQueryResylt();
+            MWQueryEntry qe = SelectedQueryResult();
             if (qe != null)
             {
                 StringBuilder sb = new StringBuilder();
@@ -290,7 +290,7 @@ namespace DICOMIZER
             else return null;
         }
 
-        private MWQueryEntry SelectedQueryResylt()
+        private MWQueryEntry SelectedQueryResult()
         {
             MWQueryEntry qRez = null;
             if (dgvRP.DataSource != null && dgvRP.SelectedRows != null && dgvRP.SelectedRows.Count > 0)
@@ -329,11 +329,10 @@ namespace DICOMIZER
 
             // The station name is passed even when the advanced filter is off. The other filter
             // fields stay empty in that case.
-            var mwq = new MWQuery(StationNameEdit.Text, DateRange, PPStartTime, AdvancedFilter,
+            return new MWQuery(StationNameEdit.Text, DateRange, PPStartTime, AdvancedFilter,
                 Program.config.GetStringValue("TargetAEEdit"), Modality,
                 Program.config.GetBooleanValue("MWForToday"), Program.config.GetBooleanValue("MWForThisAE"),
                 Program.config.GetStringValue("MWLocalAEEdit"), PatientID, PatientName, AccessionNumber, RPID, Program.config.GetBooleanValue("UseUnicode"));
-            return mwq;
         }
 
         /// <summary>
@@ -390,14 +389,14 @@ namespace DICOMIZER
         /// are added one at a time in arrival order. Any exception from marshalling or from the
         /// action is discarded here.
         /// </summary>
-        private void DoUiStuff(System.Action a)
+        private void DoUiStuff(System.Action action)
         {
             try
             {
                 if (InvokeRequired)
-                    Invoke(new MethodInvoker(a));
+                    Invoke(new MethodInvoker(action));
                 else
-                    a();
+                    action();
             }
             catch (Exception)
             {
@@ -548,7 +547,7 @@ namespace DICOMIZER
         private void dgvRP_ColumnAdded(object sender, DataGridViewColumnEventArgs e)
         {
             // Columns are never sortable, so a row's index always matches its position in
-            // RecordsList. SelectedQueryResylt depends on this.
+            // RecordsList. SelectedQueryResult depends on this.
             e.Column.SortMode = DataGridViewColumnSortMode.NotSortable;
         }
 
