@@ -155,13 +155,13 @@ namespace DICOMCommon
             string studyFolder = System.IO.Path.Combine(parameters.outputFolder, info.StudyInstanceUID);
             List<KeyValuePair<MediaTypes, string>> series = new List<KeyValuePair<MediaTypes, string>>();
             int done = 0;
-            int files = 0;
+            int fileCount = 0;
 
             if (multiFrame)
             {
                 DCXOBJClass obj = NewObject(info, parameters.useUnicode, common, templates[MediaTypes.Image], MediaTypes.Image, series, images[0].Comment);
                 SetImagePixels(obj, images, () => progress(++done));
-                Save(obj, studyFolder, ++files);
+                Save(obj, studyFolder, ++fileCount);
             }
             foreach (BaseMedia m in procedure.Media)
             {
@@ -180,14 +180,14 @@ namespace DICOMCommon
                         SetVideo(obj, (VideoMedia)m);
                         break;
                 }
-                Save(obj, studyFolder, ++files);
+                Save(obj, studyFolder, ++fileCount);
                 progress(++done);
             }
             progress(done + 1);
 
             info.OutputPath = studyFolder;
             info.NumOfSeries = series.Count;
-            info.NumOfImages = files;
+            info.NumOfImages = fileCount;
         }
 
         #region Common attributes
@@ -220,19 +220,19 @@ namespace DICOMCommon
                 series.Add(new KeyValuePair<MediaTypes, string>(type, uids.CreateUID(UID_TYPE.UID_TYPE_SERIES)));
                 seriesIndex = series.Count - 1;
             }
-            string now = DateTime.Now.ToString("yyyyMMdd");
+            string today = DateTime.Now.ToString("yyyyMMdd");
             string time = DateTime.Now.ToString("HHmmss");
 
             if (unicode)
                 obj.SetString(0x00080005, "ISO_IR 192");
             else
                 obj.removeElementByTag(0x00080005);
-            obj.SetString(0x00080012, now);
+            obj.SetString(0x00080012, today);
             obj.SetString(0x00080013, time);
             obj.SetString(0x00080018, uids.CreateUID(UID_TYPE.UID_TYPE_INSTANCE));
-            obj.SetString(0x00080020, info.StudyDate != "" ? info.StudyDate : now);
-            obj.SetString(0x00080021, now);
-            obj.SetString(0x00080023, now);
+            obj.SetString(0x00080020, info.StudyDate != "" ? info.StudyDate : today);
+            obj.SetString(0x00080021, today);
+            obj.SetString(0x00080023, today);
             obj.SetString(0x00080030, info.StudyTime != "" ? info.StudyTime : time);
             obj.SetString(0x00080031, time);
             obj.SetString(0x00080033, time);

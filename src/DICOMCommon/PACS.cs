@@ -262,7 +262,7 @@ namespace DICOMCommon
                     reference.SetString(0x00081155, DCXFunctions.GetElementValueAsString(file, 0x00080018, unicode));
                     // Encapsulated documents and structured reports are the non-image instances.
                     bool nonImage = sopClass.StartsWith("1.2.840.10008.5.1.4.1.1.104.") || sopClass.StartsWith("1.2.840.10008.5.1.4.1.1.88.");
-                    ((DCXELMClass)item.getElementByTag(nonImage ? 0x00400220 : 0x00081140)).Items.Add(reference);
+                    item.getElementByTag(nonImage ? 0x00400220 : 0x00081140).Items.Add(reference);
                 }
             ds.insertElement(Sequence(0x00400340, series.Values.ToArray()));
             return ds;

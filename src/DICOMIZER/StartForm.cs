@@ -151,7 +151,7 @@ namespace DICOMIZER
                 if (path == "")
                     continue;
                 string problem = "";
-                if (!System.IO.File.Exists(path))
+                if (!File.Exists(path))
                     problem = "Template file " + path + " does not exist!";
                 else
                 {
